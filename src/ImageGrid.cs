@@ -1,0 +1,176 @@
+using UnityEngine;
+using IxlaVel.Gaming.SharedComponents.CrossWord;
+using IxlaVel.Gaming.CrossWord;
+using IxlaVel.Gaming.Engine;
+
+public class ImageGrid : MonoBehaviour 
+{
+	public GameObject gridplane;
+	public Camera m_cam;
+	 RaycastHit hit;
+	GameObject[,] g;
+	public int gridsize=8;
+	void Awake ()
+	{
+		// Invoke with zero delay defers gridform to a later frame, after Start has sized the array
+		// g; calling it directly here would index a null array.
+		Invoke("gridform",(0f));
+	}
+	// Use this for initialization
+	void Start ()
+	{
+		// Pack 0 uses an 8x8 grid, every other pack 10x10; g is sized from this, so gridsize must
+		// not change after Start.
+		if (GS.packNum == 0) {
+			gridsize = 8;
+		} else {
+			gridsize = 10;
+		}
+		g= new GameObject[gridsize, gridsize];
+		NotificationCentre.AddObserver(this,"GridFormNew");
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Taps are ignored only while both the helper and the grid are active at once.
+		if (DetectionAndSwipe.isHelperActive && DetectionAndSwipe.isGridActive) return;
+		if (Input.GetMouseButtonDown (0)) 
+		{
+			if (Physics.Raycast (m_cam.ScreenPointToRay (Input.mousePosition), out hit, 100f)) 
+			{
+				GameObject hitObject = hit.collider.gameObject;
+				// Only untagged tiles react, and only when no helper is open and the in-app layer
+				// is not showing.
+				if (hitObject.tag == "" && !MenuActionsBase.isHelper && IxlaVel.Gaming.Engine.GameEngine.CurrentLayer != "In-Apps" )
+				{
+						// The loops only re-find the hit tile's own row and column from its
+						// GetPosition; exactly one pass matches.
+						for (int row = 0; row < gridsize; row++) 
+						{
+							for (int Column = 0; Column < gridsize; Column++) 
+							{
+								if (row == (hitObject.GetComponent<GetPosition> ().Row) &&  Column == (hitObject.GetComponent<GetPosition> ().Column) )
+								{
+									if (hitObject.GetComponent<Renderer> ().enabled) 
+									{
+
+
+										if(GS.PlayerSelection.IsShowHelp)
+										{
+											// The check is against 3 coins but the charge is
+											// RequiredCoinForRemoveTileFromImage; if that value
+											// exceeds 3 the balance can go negative.
+											if (GS.PlayerSelection.Coins >= 3) 
+											{
+												NotificationCentre.PostNotification (new Notification (this, "AudioPlaySFX", 2));
+												hitObject.GetComponent<Renderer> ().enabled = false;
+												GS.PlayerSelection.Coins -= GS.RequiredCoinForRemoveTileFromImage;
+												GS.GridSelectedHoverTiles[row][Column] = false;
+												
+												GS.SavePlayerPrefabs();
+			
+											}
+											else
+											{
+												
+												
+												// Not enough coins opens the In-Apps popup instead
+												// of lifting the tile.
+												NotificationCentre.PostNotification(new Notification( this, "PopupIn", new ButtonEventArgs(this,"In-Apps",this.gameObject)));
+												
+											}
+											
+										}
+
+										}		
+								} 
+							}
+						
+					}
+
+				// Runs on every raycast hit, even when no tile was lifted, so the current word's
+				// tile state always mirrors GS.
+				DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].GridSelectedHoverTiles = GS.GridSelectedHoverTiles;
+				GS.SavePlayerPrefabs();
+			}
+				
+			}
+		}
+				
+	}
+	
+	public void gridform()
+	{
+		
+		for (int i=0; i<=gridsize-1; i = i + 1) 
+		{
+			for (int j= 0; j<=gridsize-1; j = j + 1) 
+			{
+				// Tiles are spaced 1.33 units apart, stepping in negative x and y and sitting 0.8
+				// in front of the parent.
+				GameObject g1 = Instantiate (gridplane, gameObject.transform.position + new Vector3 ((1.33f) * -i, (1.33f) * -j, -0.8f), Quaternion.Euler (0f, 0f, 0f));
+				g [i, j] = g1;
+				g1.transform.parent = transform;
+				g1.GetComponent<GetPosition>().Row=i;
+				g1.GetComponent<GetPosition>().Column=j;
+				// Every tile goes on layer 8.
+				g[i,j].layer=8;
+			}
+		}
+		// Rotating the parent 180 degrees about y mirrors the negative x layout back across the
+		// picture.
+		transform.localEulerAngles= new Vector3(0f,180f,0f);
+	}
+	public void GridFormNew()
+	{
+		for (int i=0; i<gridsize; i = i + 1) 
+		{
+			for (int j= 0; j<gridsize; j = j + 1) 
+			{
+				if (GS.GridSelectedHoverTiles [i] [j] == false)
+				{
+					((Renderer) g [i, j].GetComponent<MeshRenderer> ()).enabled = false;
+				}
+				else
+				{
+					((Renderer) g [i, j].GetComponent<MeshRenderer> ()).enabled = true;
+				}
+			
+			}
+		}
+		
+		// This pass hides every tile, so the state applied by the loop above never stays visible.
+		for (int i=0; i<gridsize; i = i + 1) 
+		{
+			for (int j= 0; j<gridsize; j = j + 1) 
+			{
+				((Renderer) g [i, j].GetComponent<MeshRenderer> ()).enabled = false;
+			}	
+		}
+		Revealed();
+		GS.SavePlayerPrefabs();
+	}
+			
+	public void Revealed()
+	{
+		// Bounds are fixed at 8, so on a 10x10 grid only the first 8x8 corner is handled and its
+		// edge is row or column 0 or 7, not 9.
+		for (int i=0; i<8; i = i + 1) 
+		{
+			for (int j= 0; j<8; j = j + 1) 
+			{
+
+				if (i== 0 ||i== 7||j== 0||j== 7) {
+					((Renderer)g [i, j].GetComponent<MeshRenderer> ()).enabled = true;
+				
+
+			
+				}
+			}	
+		}
+		
+		// Copies the shared tile state reference onto the current word.
+		DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].GridSelectedHoverTiles = GS.GridSelectedHoverTiles;
+	}
+}
