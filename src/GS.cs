@@ -400,6 +400,16 @@ public class GS : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Asks the store for the in-app products while the device is online; GS.Start invokes it
+    /// every 8 seconds.
+    /// </summary>
+    void CheckIsProductAvailable()
+    {
+        if (GameEngine.IsInternetConnection())
+            GoogleIAB.queryInventory(InAppUniqueIDs);
+    }
+
     void StartMyThread()
     {
         UnityEngine.Debug.Log("Starting Thread--------------------------------------------->");
