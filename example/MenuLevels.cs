@@ -103,11 +103,9 @@ namespace Example
             menu.videoEnable = new Material("VideoEnable");
             menu.videoDisable = new Material("VideoDisable");
 
-            // In-Apps popup, hidden above the screen until PopupIn moves it to y 0.
-            GameObject inApps = Build.Node("PInApps", null, 100, 20);
-            menu.PInApps = inApps;
-            menu.CoinText1 = Build.Text("CoinText1", inApps.transform, 0, 6, string.Empty);
-            Build.LabelledButton("Btn_InAppsClose", inApps.transform, 6, 6, 1.8f, 1.8f, "CLOSE", "In-Apps", gui, Build.Event("PopupOut", "In-Apps"));
+            MenuStore.Popups(menu, gui);
+            MenuStore.MainMenu(menu, gui, header);
+            MenuServer.MainMenu(menu, gui, header);
         }
 
         static AudioClip[] Sounds()

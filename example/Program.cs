@@ -54,6 +54,8 @@ namespace Example
             }
             Directory.CreateDirectory(Player.DataPath);
             MenuLevels.Register();
+            GamePlayLevel.Register();
+            ToolsLevel.Register();
             Player.LoadLevelNow(first);
             Player.Run(3f);
             string line;
