@@ -108,7 +108,7 @@ namespace Example
             MenuServer.MainMenu(menu, gui, header);
         }
 
-        static AudioClip[] Sounds()
+        public static AudioClip[] Sounds()
         {
             return new[] { new AudioClip("Coins"), new AudioClip("Win"), new AudioClip("Tile"), new AudioClip("Pack"), new AudioClip("Reveal") };
         }

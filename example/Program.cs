@@ -256,7 +256,7 @@ namespace Example
             if (r != null)
             {
                 Material m = r.sharedMaterial;
-                Console.WriteLine("  renderer: " + (r.enabled ? "on" : "off") + ", material " + (m != null ? m.name : "none") + ", texture " + (m != null && m.mainTexture != null ? m.mainTexture.name : "none") + ", colour " + (m != null ? m.color.ToString() : "none"));
+                Console.WriteLine("  renderer: " + (r.enabled ? "on" : "off") + ", material " + (m != null ? m.name : "none") + ", texture " + Textures(go) + ", colour " + (m != null ? m.color.ToString() : "none"));
             }
             Collider c = go.GetComponent<Collider>();
             if (c != null)
@@ -264,7 +264,48 @@ namespace Example
                 Console.WriteLine("  collider: " + (c.enabled ? "on" : "off"));
             }
             Console.WriteLine("  components: " + string.Join(", ", go.GetComponents<Component>().Select(x => x.GetType().Name)));
-            Console.WriteLine("  children: " + string.Join(", ", t.Cast<Transform>().Select(x => x.name + (x.gameObject.activeSelf ? string.Empty : " (inactive)"))));
+            GetPosition[] cells = t.Cast<Transform>().Select(x => x.GetComponent<GetPosition>()).Where(x => x != null).ToArray();
+            if (cells.Length > 0)
+            {
+                ShowCells(cells);
+                return;
+            }
+            Console.WriteLine("  children: " + string.Join(", ", t.Cast<Transform>().Select(x => x.name + (x.gameObject.activeSelf ? string.Empty : " (inactive)") + (x.GetComponent<Renderer>() != null ? " [" + Textures(x.gameObject) + "]" : string.Empty))));
+        }
+
+        /// <summary>
+        /// Prints cells by row and column: '#' a blocked (Grey) cell, the letter a cell shows,
+        /// '.' an open cell with no letter, '-' a cell whose renderer is off.
+        /// </summary>
+        static void ShowCells(GetPosition[] cells)
+        {
+            int size = cells.Max(c => Math.Max(c.Row, c.Column)) + 1;
+            char[,] board = new char[size, size];
+            foreach (GetPosition c in cells)
+            {
+                Material m = c.GetComponent<Renderer>().sharedMaterial;
+                Texture letter = m != null ? m.GetTexture("_SecondTex") : null;
+                board[c.Row, c.Column] = !c.GetComponent<Renderer>().enabled ? '-' : c.CompareTag("Grey") ? '#' : letter != null && letter.name.Length == 1 ? letter.name[0] : '.';
+            }
+            for (int row = 0; row < size; row++)
+            {
+                Console.WriteLine("  " + new string(Enumerable.Range(0, size).Select(col => board[row, col]).ToArray()));
+            }
+        }
+
+        /// <summary>
+        /// The names of the main texture and, where one is set, the second texture (the letter a
+        /// grid cell shows), as "main+second"; "-" for none.
+        /// </summary>
+        static string Textures(GameObject go)
+        {
+            Material m = go.GetComponent<Renderer>().sharedMaterial;
+            if (m == null)
+            {
+                return "-";
+            }
+            Texture second = m.GetTexture("_SecondTex");
+            return (m.mainTexture != null ? m.mainTexture.name : "-") + (second != null ? "+" + second.name : string.Empty) + (go.GetComponent<Renderer>().enabled ? string.Empty : " hidden");
         }
     }
 }

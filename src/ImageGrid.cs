@@ -42,7 +42,7 @@ public class ImageGrid : MonoBehaviour
 				GameObject hitObject = hit.collider.gameObject;
 				// Only untagged tiles react, and only when no helper is open and the in-app layer
 				// is not showing.
-				if (hitObject.tag == "" && !MenuActionsBase.isHelper && IxlaVel.Gaming.Engine.GameEngine.CurrentLayer != "In-Apps" )
+				if (hitObject.tag == "Untagged" && !MenuActionsBase.isHelper && IxlaVel.Gaming.Engine.GameEngine.CurrentLayer != "In-Apps" )
 				{
 						// The loops only re-find the hit tile's own row and column from its
 						// GetPosition; exactly one pass matches.

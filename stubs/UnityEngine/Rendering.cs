@@ -206,11 +206,19 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A 3D text: its string, colour and layout settings.
+    /// A 3D text: its string, colour and layout settings. As in Unity, a null text reads back as
+    /// an empty string.
     /// </summary>
     public class TextMesh : Component
     {
-        public string text = string.Empty;
+        string content = string.Empty;
+
+        public string text
+        {
+            get { return content; }
+            set { content = value ?? string.Empty; }
+        }
+
         public Color color = Color.white;
         public int fontSize;
         public float characterSize = 1f;
