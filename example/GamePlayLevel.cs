@@ -117,20 +117,21 @@ namespace Example
             }
 
             GameObject tGroup = Build.Node("_TGroup", null, 100, -8);
+            tGroup.transform.localScale = new Vector3(1.9f, 1.9f, 1);
             GameObject tBlocks = Build.Node("_TBlocks", tGroup.transform, 0, 0);
             for (int i = 1; i <= 13; i++)
             {
                 int column = i <= 7 ? i - 1 : i - 8;
-                GameObject tile = Build.Quad("T" + i.ToString("00"), tBlocks.transform, 4.8f - 1.6f * column, i <= 7 ? 0 : -1.8f, 1.4f, 1.4f);
+                GameObject tile = Build.Quad("T" + i.ToString("00"), tBlocks.transform, 2.4f - 0.8f * column, i <= 7 ? 0 : -0.9f, 0.7f, 0.7f);
                 tile.GetComponent<Renderer>().sharedMaterial.mainTexture = empty;
                 tile.tag = "Alphabet";
                 tile.AddComponent<BoxCollider>();
                 tile.AddComponent<Animation>();
             }
-            GameObject reset = Build.Quad("Reset", tGroup.transform, -5.6f, -1.8f, 1.4f, 1.4f, "Reset");
+            GameObject reset = Build.Quad("Reset", tGroup.transform, -2.4f, -0.9f, 0.7f, 0.7f, "Reset");
             reset.tag = "Alphabet";
             reset.AddComponent<BoxCollider>();
-            GameObject plusCoins = Build.Text("PlusFiveCoins", tGroup.transform, 0, 1.2f, "+5").gameObject;
+            GameObject plusCoins = Build.Text("PlusFiveCoins", tGroup.transform, 0, 0.6f, "+5").gameObject;
 
             swipe.GridWindow = gridWindow;
             swipe.AnswerRevealWindow = answerWindow;

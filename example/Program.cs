@@ -11,7 +11,8 @@ namespace Example
     /// <summary>
     /// The start: does Unity's part for the game. It registers the levels, sets up the simulated
     /// device, loads the first level and then reads touch commands from standard input, one a line:
-    /// tap OBJECT | tap X Y | swipe OBJECT OBJECT | wait SECONDS | alert BUTTON | show [OBJECT].
+    /// tap OBJECT | tap X Y | swipe OBJECT OBJECT | drag OBJECT OBJECT (held) | release |
+    /// wait SECONDS | alert BUTTON | show [OBJECT] | # comment (echoed, so a reader can sync).
     /// Options: --data FOLDER, --screen WIDTHxHEIGHT, --online, --level NAME (first level),
     /// --seed N.
     /// </summary>
@@ -62,11 +63,15 @@ namespace Example
             while ((line = Console.ReadLine()) != null)
             {
                 line = line.Trim();
-                if (line.Length == 0 || line.StartsWith("#"))
+                if (line.Length == 0)
                 {
                     continue;
                 }
                 Console.WriteLine("> " + line);
+                if (line.StartsWith("#"))
+                {
+                    continue;
+                }
                 try
                 {
                     Execute(line);
@@ -98,6 +103,14 @@ namespace Example
                     break;
                 case "swipe":
                     Swipe(ScreenPoint(Require(words[1])), ScreenPoint(Require(words[2])));
+                    break;
+                case "drag":
+                    Drag(ScreenPoint(Require(words[1])), ScreenPoint(Require(words[2])));
+                    break;
+                case "release":
+                    Input.SimulateRelease(Input.mousePosition);
+                    Player.Frame();
+                    Player.Run(Settle);
                     break;
                 case "wait":
                     Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -151,6 +164,17 @@ namespace Example
         /// </summary>
         public static void Swipe(Vector2 from, Vector2 to)
         {
+            Drag(from, to);
+            Input.SimulateRelease(to);
+            Player.Frame();
+            Player.Run(Settle);
+        }
+
+        /// <summary>
+        /// A finger down at one point and dragged over ten frames to the other, still held.
+        /// </summary>
+        public static void Drag(Vector2 from, Vector2 to)
+        {
             Input.SimulatePress(from);
             Player.Frame();
             for (int i = 1; i <= 10; i++)
@@ -158,9 +182,6 @@ namespace Example
                 Input.SimulateMove(from + (to - from) * (i / 10f));
                 Player.Frame();
             }
-            Input.SimulateRelease(to);
-            Player.Frame();
-            Player.Run(Settle);
         }
 
         /// <summary>
@@ -275,7 +296,7 @@ namespace Example
 
         /// <summary>
         /// Prints cells by row and column: '#' a blocked (Grey) cell, the letter a cell shows,
-        /// '.' an open cell with no letter, '-' a cell whose renderer is off.
+        /// '*' a tinted cell, '.' an open cell with nothing on it, '-' a cell whose renderer is off.
         /// </summary>
         static void ShowCells(GetPosition[] cells)
         {
@@ -285,7 +306,7 @@ namespace Example
             {
                 Material m = c.GetComponent<Renderer>().sharedMaterial;
                 Texture letter = m != null ? m.GetTexture("_SecondTex") : null;
-                board[c.Row, c.Column] = !c.GetComponent<Renderer>().enabled ? '-' : c.CompareTag("Grey") ? '#' : letter != null && letter.name.Length == 1 ? letter.name[0] : '.';
+                board[c.Row, c.Column] = !c.GetComponent<Renderer>().enabled ? '-' : c.CompareTag("Grey") ? '#' : letter == null ? '.' : letter.name.Length == 1 ? letter.name[0] : '*';
             }
             for (int row = 0; row < size; row++)
             {
