@@ -1,0 +1,1 @@
+{linkurl:wordgame.example/PicCrossword/bestseller,iconurl:content.example/PicCrossword/ws/bestseller.png}
