@@ -566,7 +566,7 @@ public class GS : MonoBehaviour
     {
         if (GameEngine.IsInternetConnection())
         {
-            DownloadingPackages.Add(packNum);
+            DownloadingPackages.Add(packNo);
             NotificationCentre.PostNotification(new Notification(this, "ShowDownloadProgress", "Pack" + (packNo + 1)));
             WWW www = new WWW(URL);
             yield return www;

@@ -25,6 +25,12 @@ namespace UnityEngine
         static int building;
 
         /// <summary>
+        /// The wall clock since the first online frame, and the game time then.
+        /// </summary>
+        static readonly System.Diagnostics.Stopwatch wallClock = new System.Diagnostics.Stopwatch();
+        static float wallClockStart;
+
+        /// <summary>
         /// Seconds of game time one frame takes.
         /// </summary>
         public static float FrameTime = 0.02f;
@@ -68,6 +74,7 @@ namespace UnityEngine
             pendingOperation = null;
             LoadedLevel = string.Empty;
             Time.Reset();
+            wallClock.Reset();
             Input.Reset();
             PlayerPrefs.Reload();
             Logged = null;
@@ -150,6 +157,10 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.Advance(FrameTime);
+            if (Online)
+            {
+                KeepPace();
+            }
             Input.BeginFrame();
             List<MonoBehaviour> running = RunningBehaviours();
             while (true)
@@ -229,6 +240,24 @@ namespace UnityEngine
                 }
             }
             objects.RemoveAll(g => g.destroyed);
+        }
+
+        /// <summary>
+        /// While the device is online, game time does not run ahead of the wall clock: the frame
+        /// waits for it, so the game's real downloads take the game time they take.
+        /// </summary>
+        static void KeepPace()
+        {
+            if (!wallClock.IsRunning)
+            {
+                wallClock.Start();
+                wallClockStart = Time.time;
+            }
+            double ahead = Time.time - wallClockStart - wallClock.Elapsed.TotalSeconds;
+            if (ahead > 0)
+            {
+                System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead));
+            }
         }
 
         /// <summary>

@@ -265,7 +265,7 @@ namespace IxlaVel.Gaming.CrossWord
 					
 					if (data.ContainsKey ("linkurl")) {
 						if (GS.PlayerSelection.BestSellerUrl.Replace ("http://", string.Empty) == data ["linkurl"] &&
-							GS.PlayerSelection.BestSellerIconUrl == data ["iconurl"]) {
+							GS.PlayerSelection.BestSellerIconUrl.Replace ("http://", string.Empty) == data ["iconurl"]) {
 							 yield break;
 						}
 						
