@@ -43,6 +43,15 @@ namespace Example
             GameObject gridWindow = Build.Node("GridWindow", null, 0, 0);
             GameObject gridHolder = Build.Node("GridHolder", gridWindow.transform, 0, 0);
             GameObject grid = Build.Node("Grid", gridHolder.transform, 0, 0);
+            // The grey board behind the cells: it stops rays from reaching the turned-away answer
+            // panel while the grid shows, and reads as a blocked cell.
+            GameObject board = Build.Quad("GridBoard", gridHolder.transform, 0, 3, 16, 16, "Grey");
+            board.transform.localPosition = new Vector3(0, 3, -0.5f);
+            board.tag = "Grey";
+            board.AddComponent<BoxCollider>();
+            GetPosition boardPosition = board.AddComponent<GetPosition>();
+            boardPosition.Row = -1;
+            boardPosition.Column = -1;
             GridFormer former = grid.AddComponent<GridFormer>();
             former.gridplane = GridPlane("gridplane", true);
             former.tempPos = new Vector3(4.86f, 6.86f, 0);
@@ -54,8 +63,8 @@ namespace Example
             }
 
             // Answer panel behind the grid, turned away until a word opens.
-            GameObject answerWindow = Build.Node("AnswerRevealWindow", null, 0, 2);
-            answerWindow.transform.localPosition = new Vector3(0, 2, -5);
+            GameObject answerWindow = Build.Node("AnswerRevealWindow", null, 0, 4.67f);
+            answerWindow.transform.localPosition = new Vector3(0, 4.67f, -5);
             answerWindow.transform.localEulerAngles = new Vector3(0, 180, 0);
             GameObject pivot = Build.Node("CentrePivot", answerWindow.transform, 0, 0);
             GameObject picture = Build.Quad("CentreImage", pivot.transform, 0, 0, 10.6f, 10.6f);
@@ -66,10 +75,8 @@ namespace Example
             imageGrid.m_cam = main;
 
             GameObject gridHeader = Build.Node("GridWindowHeader", null, 0, 9.5f);
-            GameObject answerHeader = Build.Node("AnswerWindowHeader", null, 0, 12);
             GameObject gridBottom = Build.Node("GridWindowBottomScrollUp", null, 0, -4.3f);
             TextMesh wordStatus = Build.Text("Text_WordStatus", gridBottom.transform, 0, 0, string.Empty);
-            GameObject answerBottom = Build.Node("AnswerWindowBottomScrollUp", null, 0, -13.5f);
             Build.Quad("TopLine", null, 0, 8.2f, 18, 0.2f);
             Build.Quad("MASK1", null, 0, 9.19f, 18, 1);
             Build.Quad("MASK2", null, 0, -12, 18, 1);
@@ -95,10 +102,16 @@ namespace Example
             backButton.SetActive(false);
             TextMesh coins = Build.Text("CoinText", header.transform, -7, 0, string.Empty);
             TextMesh levelText = Build.Text("LevelText", header.transform, 2.5f, 0, string.Empty);
-            TextMesh score = Build.Text("ScoreText", header.transform, -3, 0, string.Empty);
-            GameObject hint = Build.LabelledButton("Btn_Hint", header.transform, 5.2f, 0, 1.8f, 1.8f, "HINT", "Base", gui, Build.Event("PopupIn", "Helpers")).gameObject;
+            TextMesh score = Build.Text("ScoreText", header.transform, -1, 0, string.Empty);
+            // The answer header holds the hint bulb: above the screen (local y 12) while the grid
+            // shows, in the header row (local y 9.5) while a word is open.
+            GameObject answerHeader = Build.Node("AnswerWindowHeader", Build.Node("AnswerHeaderRoot", null, 100, 3.3f).transform, 0, 12);
+            GameObject hint = Build.LabelledButton("Btn_Hint", answerHeader.transform, 5.2f, 0, 1.8f, 1.8f, "HINT", "Base", gui, Build.Event("PopupIn", "Helpers")).gameObject;
 
-            GameObject answerRoot = Build.Node("AnswerRoot", null, 100, -3);
+            // The answer slots ride on the bottom strip: below the tiles while the grid shows, under
+            // the picture while a word is open.
+            GameObject answerBottom = Build.Node("AnswerWindowBottomScrollUp", null, 100, -13.5f);
+            GameObject answerRoot = Build.Node("AnswerRoot", answerBottom.transform, 0, 2.193f);
             GameObject groupAnswer = Build.Node("AnswerGroup", answerRoot.transform, 0, 0);
             groupAnswer.transform.localScale = new Vector3(2.2f, 2.2f, 1);
             GameObject aBlocks = Build.Node("_ABlocks", groupAnswer.transform, 0, 0);
@@ -116,7 +129,7 @@ namespace Example
                 back.GetComponent<Renderer>().sharedMaterial.mainTexture = empty;
             }
 
-            GameObject tGroup = Build.Node("_TGroup", null, 100, -8);
+            GameObject tGroup = Build.Node("_TGroup", null, 100, -7);
             tGroup.transform.localScale = new Vector3(1.9f, 1.9f, 1);
             GameObject tBlocks = Build.Node("_TBlocks", tGroup.transform, 0, 0);
             for (int i = 1; i <= 13; i++)
@@ -157,9 +170,9 @@ namespace Example
             logic.Hand = hand;
             logic.QuestionText = question;
 
-            // GridFormer's own GridWindow link is the answer header, which the level end sends to
-            // its resting place at y 12; the board itself is found by name and only shrunk.
-            former.GridWindow = answerHeader;
+            // GridFormer's own GridWindow link is the grid's header bar, which the level end sends
+            // up and LevelComplete brings back; the board itself is found by name and only shrunk.
+            former.GridWindow = gridHeader;
             former.TextMeshes = textMeshes;
             former.tutText = tutText;
             former.Hand = hand;
@@ -181,7 +194,7 @@ namespace Example
             menu.CoinText = coins;
             menu.LevelText = levelText;
             menu.LevelText1 = levelText;
-            menu.btnVideoad_obj = Build.LabelledButton("Btn_Video", header.transform, -5, -1.9f, 1.8f, 1.6f, "FREE COINS", "Base", gui, Build.Event("WatchVideoAd", string.Empty)).gameObject;
+            menu.btnVideoad_obj = Build.LabelledButton("Btn_Video", header.transform, -4, 0, 1.8f, 1.8f, "FREE COINS", "Base", gui, Build.Event("WatchVideoAd", string.Empty)).gameObject;
             menu.videoEnable = new Material("VideoEnable");
             menu.videoDisable = new Material("VideoDisable");
             menu.PHelpers = HelpersPopup(gui);
