@@ -55,11 +55,6 @@ namespace Prime31
             Debug.Log("[Device] web view " + url);
         }
 
-        public static void showProgressDialog(string title, string message)
-        {
-            Debug.Log("[Device] progress " + title + ": " + message);
-        }
-
         public static void hideProgressDialog()
         {
         }

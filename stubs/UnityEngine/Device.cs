@@ -16,9 +16,7 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
-        public static float timeScale = 1f;
 
         internal static void Advance(float dt)
         {
@@ -49,7 +47,6 @@ namespace UnityEngine
         static Vector2? moveTo;
 
         public static Vector3 mousePosition { get { return position; } }
-        public static int touchCount { get { return held || releasedThisFrame ? 1 : 0; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && pressedThisFrame; }
@@ -118,11 +115,6 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork = 2
     }
 
-    public enum RuntimePlatform
-    {
-        Android = 11
-    }
-
     /// <summary>
     /// Level loading, the loaded level's name, the network state and the data folder; OpenURL is
     /// printed as the device stand-in.
@@ -131,9 +123,6 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get { return Player.LoadedLevel; } }
         public static string persistentDataPath { get { return Player.DataPath; } }
-        public static string dataPath { get { return Player.DataPath; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
 
         public static NetworkReachability internetReachability
         {
@@ -153,8 +142,6 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) { Debug.Log("[Device] OpenURL " + url); }
-
-        public static void Quit() { Debug.Log("[Device] Quit"); }
     }
 
     /// <summary>
@@ -201,13 +188,8 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int i; return int.TryParse(GetString(key, null), out i) ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float f; return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue; }
         public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; Save(); }
         public static void SetInt(string key, int value) { SetString(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { SetString(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {
@@ -243,7 +225,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Player.Log(message == null ? "Null" : message.ToString()); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Player.Log("Warning: " + message); }
         public static void LogError(object message) { Player.Log("Error: " + message); }
         public static void LogException(Exception exception) { Player.Log("Exception: " + exception); }
     }

@@ -20,8 +20,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 
-        public bool useGUILayout = true;
-
         public static void print(object message) { Debug.Log(message); }
 
         /// <summary>
@@ -54,36 +52,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, value == null ? new object[0] : new[] { value }));
-            if (c != null)
-            {
-                c.methodName = methodName;
-            }
-            return c;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in coroutines.Where(c => c.methodName == methodName).ToList())
-            {
-                c.Stop();
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.Where(c => c.Runs(routine)).ToList())
-            {
-                c.Stop();
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.Stop();
-            }
+            return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? new object[0] : new[] { value }));
         }
 
         public void StopAllCoroutines()
@@ -112,11 +81,6 @@ namespace UnityEngine
 
         public void CancelInvoke() { invokes.Clear(); }
 
-        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-
-        public bool IsInvoking() { return invokes.Count > 0; }
 
         internal void RunDueInvokes()
         {
@@ -181,7 +145,6 @@ namespace UnityEngine
         object waitingOn;
         float resumeTime;
         int steppedFrame = -1;
-        internal string methodName;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -189,8 +152,6 @@ namespace UnityEngine
             this.owner = owner;
             stack.Push(routine);
         }
-
-        internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
 
         internal void Stop()
         {
@@ -291,7 +252,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 
     [AttributeUsage(AttributeTargets.Field)]

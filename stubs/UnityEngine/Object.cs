@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public string name { get; set; }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static bool operator ==(Object a, Object b)
@@ -60,11 +58,6 @@ namespace UnityEngine
             {
                 Player.ScheduleDestroy(obj, t);
             }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Player.DestroyNow(obj);
         }
 
         /// <summary>
@@ -134,16 +127,6 @@ namespace UnityEngine
     {
         RequireReceiver = 0,
         DontRequireReceiver = 1
-    }
-
-    public enum PrimitiveType
-    {
-        Sphere,
-        Capsule,
-        Cylinder,
-        Cube,
-        Plane,
-        Quad
     }
 
     /// <summary>
@@ -342,14 +325,6 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            foreach (Transform t in transform.SelfAndDescendants().ToList())
-            {
-                t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-
         /// <summary>
         /// Finds an active object by name, or by a path "a/b/c" of names from any level.
         /// </summary>
@@ -386,19 +361,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Player.AllGameObjects().FirstOrDefault(g => g.activeInHierarchy && g.CompareTag(tag));
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Player.AllGameObjects().Where(g => g.activeInHierarchy && g.CompareTag(tag)).ToArray();
-        }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshRenderer>();
-            go.AddComponent<BoxCollider>();
-            return go;
         }
     }
 

@@ -96,10 +96,6 @@ namespace UnityEngine
         }
 
         public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-
-        public void SetColor(string propertyName, Color value) { color = value; }
-
-        public Color GetColor(string propertyName) { return color; }
     }
 
     /// <summary>
@@ -176,33 +172,11 @@ namespace UnityEngine
             }
         }
 
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-
         internal void AfterClone() { ownsMaterial = false; }
     }
 
     public class MeshRenderer : Renderer
     {
-    }
-
-    public enum TextAnchor
-    {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight
-    }
-
-    public enum TextAlignment
-    {
-        Left,
-        Center,
-        Right
     }
 
     /// <summary>
@@ -220,10 +194,7 @@ namespace UnityEngine
         }
 
         public Color color = Color.white;
-        public int fontSize;
         public float characterSize = 1f;
-        public TextAnchor anchor;
-        public TextAlignment alignment;
     }
 
     /// <summary>
@@ -249,11 +220,7 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
-
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         /// <summary>
         /// A screen point in pixels (origin bottom left; z is the distance along the view) to the
@@ -292,7 +259,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
 
         public Bounds bounds { get { Renderer r = GetComponent<Renderer>(); return r != null ? r.bounds : new Bounds(transform.position, Vector3.zero); } }
     }
@@ -325,7 +291,6 @@ namespace UnityEngine
         public float pitch = 1f;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
         public bool isPlaying { get; private set; }
 
         public void Play()

@@ -130,14 +130,6 @@ namespace UnityEngine
             return new Vector3(Div(p.x, localScl.x), Div(p.y, localScl.y), Div(p.z, localScl.z));
         }
 
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-        public void Translate(Vector3 translation) { localPos += localRot * translation; }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
         public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
 
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
@@ -157,20 +149,6 @@ namespace UnityEngine
                 }
             }
             return t;
-        }
-
-        public Transform FindChild(string path) { return Find(path); }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         internal IEnumerable<Transform> SelfAndDescendants()
