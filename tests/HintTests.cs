@@ -23,7 +23,7 @@ namespace Tests
                 run.SetSaved("Coins", "1000");
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     string prices = game.Do("tap Btn_Hint", "wait 1", "show");
                     Assert.Contains("REMOVE LETTERS 89\n", prices);
                     Assert.Contains("REVEAL A LETTER 49\n", prices);
@@ -59,7 +59,7 @@ namespace Tests
                 run.SetSaved("Coins", "50");
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     string store = Hint(game, "Btn_RemoveLetter");
                     Assert.Contains("layer In-Apps", store);
                     Assert.Contains("CoinText: 50\n", store);
@@ -79,7 +79,7 @@ namespace Tests
                 string revealed;
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     Hint(game, "Btn_RemoveLetter");
                     string again = Hint(game, "Btn_RemoveLetter");
                     Assert.Contains("alert 'Picture Crossword': No More Incorrect Letters To Remove", again);
@@ -90,7 +90,7 @@ namespace Tests
                 }
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     Assert.Equal(tiles, game.Children("_TBlocks"));
                     string letter = game.Children("_ABlocks")[revealed];
                     Assert.Equal(1, letter.Length);

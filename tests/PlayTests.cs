@@ -59,7 +59,7 @@ namespace Tests
                 run.TutorialDone();
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     string result = game.Type("ROTCA") + game.Do("show");
                     Assert.All(game.Children("_ABlocks").Values, slot => Assert.Equal("Empty", slot));
                     Assert.Equal(13, game.Children("_TBlocks").Values.Count(t => t.Length == 1));
@@ -94,7 +94,7 @@ namespace Tests
                 run.TutorialDone();
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     Assert.Contains("  ........--\n", game.Do("show GridOnImage"));
                     string lifted = game.Do("tap GridOnImage/ImageTile(Clone)", "show", "show GridOnImage");
                     Assert.Contains("Header/CoinText: 197\n", lifted);
@@ -103,7 +103,7 @@ namespace Tests
                 run.SetSaved("Coins", "2");
                 using (StartSession game = new StartSession(run))
                 {
-                    game.Do("tap Pack3", "wait 1", "swipe 13 17", "wait 1");
+                    game.OpenWord("Pack3", "13", "17");
                     string store = game.Do("tap GridOnImage/ImageTile(Clone)", "show");
                     Assert.Contains("layer In-Apps", store);
                     Assert.Contains("Header/CoinText: 2\n", store);

@@ -67,6 +67,15 @@ namespace Tests
         }
 
         /// <summary>
+        /// Opens the pack from the main menu, then its word by a swipe from its first to its last
+        /// cell.
+        /// </summary>
+        public string OpenWord(string pack, string first, string last)
+        {
+            return Do("tap " + pack, "wait 1", "swipe " + first + " " + last, "wait 1");
+        }
+
+        /// <summary>
         /// Opens the word by a swipe from its first to its last cell and spells the answer on the
         /// tiles, skipping the slots that already show a letter; returns what the last tap and the
         /// settling wait printed.
