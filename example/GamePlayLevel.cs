@@ -19,8 +19,9 @@ namespace Example
         }
 
         /// <summary>
-        /// Objects are made in the order their Start must run: SwipeColor sizes its grid array
-        /// before DetectionAndSwipe builds the puzzle, which GridFormer and the Helpers then read.
+        /// Objects are made in the order their Start must run: the layout shifts the tile rack before
+        /// DetectionAndSwipe records its place, SwipeColor sizes its grid array before
+        /// DetectionAndSwipe builds the puzzle, which GridFormer and the Helpers then read.
         /// </summary>
         static void GamePlay()
         {
@@ -31,6 +32,7 @@ namespace Example
             Particles particles = main.gameObject.AddComponent<Particles>();
             Player.CreatePrefab("particle_line").AddComponent<ParticleSystem>().gameObject.AddComponent<MeshRenderer>();
 
+            UILayOutCrossWord layout = new GameObject("UILayOut").AddComponent<UILayOutCrossWord>();
             SwipeColor swipeColor = new GameObject("SwipeColor").AddComponent<SwipeColor>();
             swipeColor.cam = main;
             swipeColor.EmptyTex = Build.Blank("SwipeTint");
@@ -205,7 +207,6 @@ namespace Example
             sound.AddComponent<AudioSource>();
             sound.AddComponent<SoundController>().SFXClips = MenuLevels.Sounds();
 
-            UILayOutCrossWord layout = new GameObject("UILayOut").AddComponent<UILayOutCrossWord>();
             layout.Menu = menuButton.transform;
             layout.Back = backButton.transform;
             layout.Coins1 = coins.transform;

@@ -160,11 +160,12 @@ namespace Example
         }
 
         /// <summary>
-        /// A finger down at one point, dragged over ten frames to the other, and lifted there.
+        /// A finger down at one point, dragged at an even pace towards the other and lifted there
+        /// while still moving: ten frames of moves, then the release one step further on.
         /// </summary>
         public static void Swipe(Vector2 from, Vector2 to)
         {
-            Drag(from, to);
+            Drag(from, from + (to - from) * (10 / 11f));
             Input.SimulateRelease(to);
             Player.Frame();
             Player.Run(Settle);

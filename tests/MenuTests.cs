@@ -34,8 +34,11 @@ namespace Tests
                     Assert.Contains("Packs/Pack1/PackName: 8 X 8 Grid\n", back);
                     Assert.Contains("level MainMenu", back);
 
-                    Assert.Contains("Packs: active True, position (-1.0, 5.4, 0.0)", game.Do("swipe Pack7 Pack1", "wait 1", "show Packs"));
-                    Assert.Contains("Packs: active True, position (-1.0, 0.0, 0.0)", game.Do("swipe Pack1 Pack7", "wait 1", "show Packs"));
+                    // A drag moves the list with the finger and a lift without movement leaves it
+                    // there; a swipe lifts while moving and flings it on past the drag, to the ends.
+                    Assert.Contains("Packs: active True, position (-1.0, 5.0, 0.0)", game.Do("drag Pack7 Pack5", "release", "show Packs"));
+                    Assert.Contains("Packs: active True, position (-1.0, 0.0, 0.0)", game.Do("swipe Pack5 Pack7", "wait 1", "show Packs"));
+                    Assert.Contains("Packs: active True, position (-1.0, 5.4, 0.0)", game.Do("swipe Pack7 Pack5", "wait 1", "show Packs"));
                 }
             }
         }

@@ -131,16 +131,17 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("768x1024", "109.2")]
-        [InlineData("640x960", "108.5")]
-        [InlineData("720x1280", "107.5")]
-        public void TheHeaderMovesFor4To3And3To2ScreensOnly(string screen, string menuX)
+        [InlineData("768x1024", "109.2", "101.5")]
+        [InlineData("640x960", "108.5", "100.9")]
+        [InlineData("720x1280", "107.5", "100.0")]
+        public void TheHeaderAndTheTileRackMoveFor4To3And3To2ScreensOnly(string screen, string menuX, string rackX)
         {
             using (StartRun run = new StartRun())
             {
                 run.TutorialDone();
-                string shown = run.Play("--screen " + screen, "tap Pack3", "wait 1", "show 01_Menu");
+                string shown = run.Play("--screen " + screen, "tap Pack3", "wait 1", "show 01_Menu", "swipe 13 17", "wait 1", "show _TBlocks");
                 Assert.Contains("01_Menu: active True, position (" + menuX + ",", shown);
+                Assert.Contains("_TBlocks: active True, position (" + rackX + ",", shown);
             }
         }
     }

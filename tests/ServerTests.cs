@@ -31,27 +31,27 @@ namespace Tests
         {
             using (StartRun run = new StartRun { HttpProxy = server.Address })
             {
-                string[] said = Sections(run.Play("--online", "alert Ok", "swipe Pack7 Pack3", "show", "tap Pack9", "show", "wait 3", "show", "alert Ok", "show Icon_BestSeller", "tap Icon_BestSeller", "tap Pack9", "show"));
+                string[] said = Sections(run.Play("--online", "alert Ok", "drag Pack7 Pack3", "release", "show", "tap Pack9", "show", "wait 3", "show", "alert Ok", "show Icon_BestSeller", "tap Icon_BestSeller", "tap Pack9", "show"));
 
                 // The first start checks for updates: the new packs, their Download labels and icons.
                 Assert.Contains("alert 'Pic Crossword': Update completed", said[0]);
-                Assert.Contains("Pack9/PackName: SPACE\n", said[3]);
-                Assert.Contains("Pack9/DownLoadText: Download\n", said[3]);
-                Assert.Contains("Pack10/PackName: OCEAN\n", said[3]);
-                Assert.Contains("Pack10/Price: LOCKED\n", said[3]);
+                Assert.Contains("Pack9/PackName: SPACE\n", said[4]);
+                Assert.Contains("Pack9/DownLoadText: Download\n", said[4]);
+                Assert.Contains("Pack10/PackName: OCEAN\n", said[4]);
+                Assert.Contains("Pack10/Price: LOCKED\n", said[4]);
                 Assert.True(File.Exists(Path.Combine(run.DataPath, "Packs/10/icon.jpg")));
 
                 // The download shows its progress, then the pack is unpacked and read.
-                Assert.Matches(@"Pack9/DownLoadText: Downloading\\n[1-9][0-9]*% @ [0-9.]+ kb/s", said[5]);
-                Assert.Contains("Pack has been successfully downloaded", said[6]);
-                Assert.DoesNotContain("Pack9/DownLoadText", said[7]);
+                Assert.Matches(@"Pack9/DownLoadText: Downloading\\n[1-9][0-9]*% @ [0-9.]+ kb/s", said[6]);
+                Assert.Contains("Pack has been successfully downloaded", said[7]);
+                Assert.DoesNotContain("Pack9/DownLoadText", said[8]);
                 Assert.True(File.Exists(Path.Combine(run.DataPath, "Packs/9/PuzzleMaster.txt")));
                 Assert.True(File.Exists(Path.Combine(run.DataPath, "Packs/9/rocket.png")));
 
                 // The best seller's icon and link, then the downloaded pack opens.
-                Assert.Contains("texture BestSellerIcon", said[9]);
-                Assert.Contains("web view http://wordgame.example/PicCrossword/bestseller", said[10]);
-                Assert.Contains("level GamePlay", said[12]);
+                Assert.Contains("texture BestSellerIcon", said[10]);
+                Assert.Contains("web view http://wordgame.example/PicCrossword/bestseller", said[11]);
+                Assert.Contains("level GamePlay", said[13]);
             }
         }
 

@@ -72,7 +72,7 @@ namespace Tests
                     "tap Btn_Menu", "tap Btn_Share", "tap Btn_ShareScore", "tap Btn_Feedback", "tap Btn_Privacy", "tap Btn_Leaderboard",
                     "tap Btn_Store", "tap Btn_Restore", "wait 6", "tap Btn_Store", "tap Btn_FreeGame", "show");
                 Assert.Contains("[Ads] interstitial requested", output);
-                Assert.Contains("[Billing] query inventory crossword.removeads,crossword.one,crossword.two,crossword.five,crossword.ten,crossword.twenty: nothing purchased", Step(output, "tap Buy_five"));
+                Assert.Contains("IN NOt Removeads\n[Billing] query inventory crossword.removeads,crossword.one,crossword.two,crossword.five,crossword.ten,crossword.twenty: nothing purchased", Step(output, "tap Buy_five"));
                 Assert.Contains("[Ads] video shown", Step(output, "tap Btn_Video"));
                 Assert.Contains("[Device] OpenURL market://details?id=com.example.promotedgame", Step(output, "tap Btn_Promotion"));
                 Assert.Contains("[Device] web view http", Step(output, "tap Btn_BestSeller"));
@@ -133,7 +133,7 @@ namespace Tests
             using (StartRun run = Online())
             {
                 string online = run.Play("--online", "tap Btn_Store", "tap Buy_twenty", "wait 5", "tap Btn_Store", "tap Buy_removeads", "wait 5", "show");
-                Assert.Contains("nothing purchased", Step(online, "tap Buy_removeads"));
+                Assert.Contains("IN IS ShowAds:\n[Billing] query inventory crossword.removeads,crossword.one,crossword.two,crossword.five,crossword.ten,crossword.twenty: nothing purchased", Step(online, "tap Buy_removeads"));
                 Assert.Contains("Header/CoinText: 200\n", StartRun.After(online, "show"));
                 Assert.Contains("<Coins>200</Coins>", Prefs(run));
                 Assert.Contains("<IsShowAds>true</IsShowAds>", Prefs(run));
