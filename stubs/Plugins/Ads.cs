@@ -77,8 +77,6 @@ public static class WPresage
     public interface IADHandler
     {
         void OnAdNotFound();
-        void OnAdFound();
-        void OnAdClosed();
     }
 
     public static void Initialize() { Debug.Log("[Ads] Presage initialized"); }

@@ -83,16 +83,6 @@ namespace Prime31
             EtceteraAndroidManager.RaiseAlertButtonClicked(button);
             return true;
         }
-
-        /// <summary>
-        /// Closes any open alert without an answer, as a new run of the game starts with none.
-        /// </summary>
-        public static void Reset()
-        {
-            OpenAlertTitle = null;
-            OpenAlertMessage = null;
-            OpenAlertButtons = null;
-        }
     }
 
     /// <summary>

@@ -224,7 +224,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Player.Log(message == null ? "Null" : message.ToString()); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogError(object message) { Player.Log("Error: " + message); }
         public static void LogException(Exception exception) { Player.Log("Exception: " + exception); }
     }

@@ -52,14 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            if (obj)
-            {
-                Player.ScheduleDestroy(obj, t);
-            }
-        }
-
         /// <summary>
         /// Keeps a root game object alive when another level loads.
         /// </summary>
@@ -115,12 +107,6 @@ namespace UnityEngine
             return Player.AllGameObjects().Where(g => g.activeInHierarchy)
                 .SelectMany(g => g.components).OfType<T>().Where(c => c).ToArray();
         }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return Player.AllGameObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components).Where(c => c && type.IsInstanceOfType(c)).Cast<Object>().ToArray();
-        }
     }
 
     public enum SendMessageOptions
@@ -141,21 +127,11 @@ namespace UnityEngine
         internal bool isAsset;
         string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
             Player.Register(this);
             AddComponentInternal(typeof(Transform));
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
         }
 
         internal GameObject(string name, bool asset)
@@ -207,13 +183,8 @@ namespace UnityEngine
         [Obsolete("Use activeSelf and SetActive")]
         public bool active
         {
-            get { return activeInHierarchy; }
             set { SetActive(value); }
         }
-
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public void SetActive(bool value)
         {
@@ -264,11 +235,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c && c.GetType().Name == type); }
-
         public T[] GetComponents<T>() { return components.Where(c => c).OfType<T>().ToArray(); }
-
-        public Component[] GetComponents(Type type) { return components.Where(c => c && type.IsInstanceOfType(c)).ToArray(); }
 
         /// <summary>
         /// The first component of the type on this object or an active descendant, depth first.
@@ -284,24 +251,7 @@ namespace UnityEngine
                 .SelectMany(t => t.gameObject.components.Where(c => c).OfType<T>()).ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parentTransform)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
         /// <summary>
         /// Calls the named method, with no argument or the one value, on every MonoBehaviour of this
@@ -377,7 +327,6 @@ namespace UnityEngine
         public string tag
         {
             get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public new string name
@@ -386,23 +335,10 @@ namespace UnityEngine
             set { if (owner != null) owner.name = value; else base.name = value; }
         }
 
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-
         public bool CompareTag(string tag) { return owner.CompareTag(tag); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
     }
 
     /// <summary>
@@ -415,16 +351,6 @@ namespace UnityEngine
         public bool enabled
         {
             get { return enabledFlag; }
-            set
-            {
-                if (enabledFlag == value)
-                {
-                    return;
-                }
-                bool wasRunning = isActiveAndEnabled;
-                enabledFlag = value;
-                Player.BehaviourToggled(this, wasRunning);
-            }
         }
 
         public bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }

@@ -405,23 +405,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void BehaviourToggled(Behaviour b, bool wasRunning)
-        {
-            MonoBehaviour mb = b as MonoBehaviour;
-            if (mb == null || building > 0 || b.gameObject.transform.root.gameObject.isAsset)
-            {
-                return;
-            }
-            if (wasRunning && !b.isActiveAndEnabled)
-            {
-                Sleep(mb);
-            }
-            else if (!wasRunning && b.isActiveAndEnabled)
-            {
-                Wake(mb);
-            }
-        }
-
         internal static void ScheduleDestroy(Object obj, float delay)
         {
             pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));

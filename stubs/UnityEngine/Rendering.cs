@@ -51,8 +51,6 @@ namespace UnityEngine
 
         public byte[] EncodeToPNG() { return data == null ? new byte[0] : (byte[])data.Clone(); }
 
-        public void Apply() { }
-
         internal static Texture2D FromFile(string path)
         {
             Texture2D t = new Texture2D(2, 2);
@@ -141,18 +139,6 @@ namespace UnityEngine
             }
         }
 
-        public Material[] materials
-        {
-            get { return new[] { material }; }
-            set { material = value.Length > 0 ? value[0] : null; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return new[] { shared }; }
-            set { sharedMaterial = value.Length > 0 ? value[0] : null; }
-        }
-
         /// <summary>
         /// The world box around the unit quad (-0.5 to 0.5 in x and y) under this transform.
         /// </summary>
@@ -193,7 +179,6 @@ namespace UnityEngine
             set { content = value ?? string.Empty; }
         }
 
-        public Color color = Color.white;
         public float characterSize = 1f;
     }
 
@@ -203,22 +188,11 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
         public float depth;
         public int cullingMask = -1;
-        public Rect rect = new Rect(0, 0, 1, 1);
-
-        public static Camera main
-        {
-            get
-            {
-                GameObject go = GameObject.FindGameObjectWithTag("MainCamera");
-                return go != null ? go.GetComponent<Camera>() : null;
-            }
-        }
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -259,8 +233,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-
-        public Bounds bounds { get { Renderer r = GetComponent<Renderer>(); return r != null ? r.bounds : new Bounds(transform.position, Vector3.zero); } }
     }
 
     /// <summary>
@@ -290,7 +262,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float pitch = 1f;
         public float volume = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -303,8 +274,6 @@ namespace UnityEngine
         {
             Debug.Log("[Audio] play " + (oneShot != null ? oneShot.name : "nothing") + " pitch " + pitch + " volume " + volume);
         }
-
-        public void Stop() { isPlaying = false; }
     }
 
     /// <summary>
@@ -312,11 +281,6 @@ namespace UnityEngine
     /// </summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
-
-        public void Stop() { isPlaying = false; }
     }
 
     /// <summary>
@@ -356,9 +320,5 @@ namespace UnityEngine
             lastPlayed = animation;
             return true;
         }
-
-        public bool Play() { return true; }
-
-        public bool isPlaying { get { return false; } }
     }
 }

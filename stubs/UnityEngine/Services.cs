@@ -51,8 +51,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
@@ -82,7 +80,6 @@ namespace UnityEngine
 
         public string url { get; private set; }
         public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? failure : null; } }
         public byte[] bytes { get { return data; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
@@ -167,10 +164,6 @@ namespace UnityEngine
             return found;
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray, out hitInfo, maxDistance); }
-
-        public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h); }
-
         static bool HitBox(BoxCollider box, Ray ray, out float distance)
         {
             distance = 0;
@@ -218,8 +211,6 @@ namespace UnityEngine
             Vector3 p = Input.mousePosition;
             return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(p.x, Screen.height - p.y));
         }
-
-        public static void Label(Rect position, string text) { }
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ namespace UnityEngine
         Vector3 localScl = Vector3.one;
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+        public Quaternion localRotation { set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
         public Vector3 localEulerAngles
@@ -45,11 +45,8 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-
         public Transform GetChild(int index) { return children[index]; }
 
-        [System.Obsolete("Use childCount")]
         public int GetChildCount() { return children.Count; }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
@@ -79,8 +76,6 @@ namespace UnityEngine
                 localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
         }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
@@ -129,10 +124,6 @@ namespace UnityEngine
             p = Quaternion.Inverse(localRot) * (p - localPos);
             return new Vector3(Div(p.x, localScl.x), Div(p.y, localScl.y), Div(p.z, localScl.z));
         }
-
-        public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
-
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         /// <summary>
         /// Finds a descendant by a name or a path "a/b" below this transform, active or not.
