@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             if (obj)
             {
-                Player.ScheduleDestroy(obj, 0f);
+                Player.ScheduleDestroy(obj);
             }
         }
 

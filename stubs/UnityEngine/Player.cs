@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
         static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messageCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         static string pendingLevel;
         static AsyncOperation pendingOperation;
@@ -219,13 +219,11 @@ namespace UnityEngine
                 }
             }
             Input.EndFrame();
-            foreach (KeyValuePair<Object, float> d in pendingDestroy.ToList())
+            List<Object> destroyed = pendingDestroy.ToList();
+            pendingDestroy.Clear();
+            foreach (Object d in destroyed)
             {
-                if (d.Value <= Time.time + 1e-4f)
-                {
-                    pendingDestroy.Remove(d);
-                    DestroyNow(d.Key);
-                }
+                DestroyNow(d);
             }
             if (pendingLevel != null)
             {
@@ -405,9 +403,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float delay)
+        internal static void ScheduleDestroy(Object obj)
         {
-            pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            pendingDestroy.Add(obj);
         }
 
         /// <summary>
