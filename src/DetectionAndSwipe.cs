@@ -360,8 +360,7 @@ public class DetectionAndSwipe : MonoBehaviour
             iTween.MoveTo(GameObject.Find("MASK2"), iTween.Hash("Time", 1f, "Delay", 0.7f, "y", -7.9f));//For Swaping The (Background)  (MASK 2)  Cube ...
             isMoving = true;
             isGridActive = false;
-            // Hides text1 to text14 during the flip. ReturnAnimation turns back on only text1 to
-            // text11.
+            // Hides text1 to text14 during the flip. ReturnAnimation turns them back on.
             for (int i = 1; i <= 14; i++)
                 GameObject.Find("text" + i).GetComponent<Renderer>().enabled = false;
             // Both windows are reset to known angles before rotating, so every flip starts from
@@ -577,7 +576,7 @@ public class DetectionAndSwipe : MonoBehaviour
         if (currentPuzzle.RevealedAnswers.Count < currentPuzzle.WordList.Count)
         StartCoroutine(GridScrollUp());
         yield return new WaitForSeconds(0.25f);
-        for (int i = 1; i <= 11; i++)
+        for (int i = 1; i <= 14; i++)
             GameObject.Find("text" + i).GetComponent<Renderer>().enabled = true;
         
 

@@ -722,6 +722,9 @@ public class GameLogic : MonoBehaviour
                     }
                 }
                 ResetAnswer();
+                // Input stays locked until TextureBack has put the letters back (two 0.16 s
+                // steps), so a tap cannot send a returning letter back a second time.
+                yield return new WaitForSeconds(0.4f);
                 IsWin = false;
                 IsMoving = false;
             }

@@ -569,8 +569,8 @@ public class GridFormer : MonoBehaviour
 		if(!string.IsNullOrEmpty(verWord)){
 			GameObject.Find("Down"+verNo).GetComponent<TextMesh>().text = tempNumber.ToString()+verWord;
 		   verNo++;
-		// Selection sort on the first character of each entry only, so "12.X" sorts beside "1.Y"
-		// and before "2.Z"; order is by first digit, not by number.
+		// Selection sort on the clue number before the dot, padded so that "2.Z" sorts before
+		// "12.X".
 		string[] tempDownWordList = new string[verNo - 1];
 		for(int i = 0 ; i < verNo - 1; i++)
 		{
@@ -580,7 +580,7 @@ public class GridFormer : MonoBehaviour
 		{
 			for(int j = i+1 ; j < verNo - 1;j++)
 			{
-				if(tempDownWordList[j].ToCharArray()[0] < tempDownWordList[i].ToCharArray()[0])
+				if(string.CompareOrdinal(tempDownWordList[j].Split('.')[0].PadLeft(3), tempDownWordList[i].Split('.')[0].PadLeft(3)) < 0)
 				{
 					string st = tempDownWordList[i];
 					tempDownWordList[i] = tempDownWordList[j];
@@ -605,7 +605,7 @@ public class GridFormer : MonoBehaviour
 		{
 			for(int j = i+1 ; j < horNo - 1;j++)
 			{
-				if(temp1[j].ToCharArray()[0] < temp1[i].ToCharArray()[0])
+				if(string.CompareOrdinal(temp1[j].Split('.')[0].PadLeft(3), temp1[i].Split('.')[0].PadLeft(3)) < 0)
 				{
 					string st = temp1[i];
 					temp1[i] = temp1[j];

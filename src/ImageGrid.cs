@@ -140,7 +140,10 @@ public class ImageGrid : MonoBehaviour
 			}
 		}
 		
-		// This pass hides every tile, so the state applied by the loop above never stays visible.
+		// A word opened again keeps the tiles saved for it, lifted ones included. Only a word
+		// opened for the first time gets every tile hidden and then its border covered.
+		if (DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].GridSelectedHoverTiles != null && DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].GridSelectedHoverTiles.Count > 0)
+			return;
 		for (int i=0; i<gridsize; i = i + 1) 
 		{
 			for (int j= 0; j<gridsize; j = j + 1) 
@@ -154,15 +157,16 @@ public class ImageGrid : MonoBehaviour
 			
 	public void Revealed()
 	{
-		// Bounds are fixed at 8, so on a 10x10 grid only the first 8x8 corner is handled and its
-		// edge is row or column 0 or 7, not 9.
-		for (int i=0; i<8; i = i + 1) 
+		// Covers the border of the whole grid (row or column 0 or gridsize-1) and records it in
+		// the saved tile state, so a lifted tile stays lifted when the word is opened again.
+		for (int i=0; i<gridsize; i = i + 1) 
 		{
-			for (int j= 0; j<8; j = j + 1) 
+			for (int j= 0; j<gridsize; j = j + 1) 
 			{
 
-				if (i== 0 ||i== 7||j== 0||j== 7) {
+				if (i== 0 ||i== gridsize-1||j== 0||j== gridsize-1) {
 					((Renderer)g [i, j].GetComponent<MeshRenderer> ()).enabled = true;
+					GS.GridSelectedHoverTiles[i][j] = true;
 				
 
 			

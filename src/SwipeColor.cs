@@ -273,6 +273,9 @@ public class SwipeColor: MonoBehaviour
 							
 										for(int i=tempCol; i>=hit.collider.GetComponent<GetPosition>().Column; i--)
 										{
+											if(!GS.PlayerSelection.IsShowHelp && !GridFormer.directonOf)
+												break;
+
 											if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
 											{
 												if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
@@ -288,6 +291,9 @@ public class SwipeColor: MonoBehaviour
 									{
 										for(int i=tempRow; i>=hit.collider.GetComponent<GetPosition>().Row; i--)
 										{
+											if(!GS.PlayerSelection.IsShowHelp && GridFormer.directonOf)
+												break;
+
 											if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
 											{
 												if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)

@@ -40,8 +40,9 @@ namespace Tests
                     Assert.Contains("HorizontalTextMeshes/Across1: 2.ACTOR\n", solved);
                     Assert.Contains("  ###ACTOR##\n", solved);
 
-                    string back = game.Do("swipe 28 78", "wait 1", "tap 02_Back", "wait 1", "show 01_Menu");
+                    string back = game.Do("swipe 28 78", "wait 1", "tap 02_Back", "wait 1", "show 01_Menu", "show text14");
                     Assert.Contains("01_Menu: active True", back);
+                    Assert.Contains("  renderer: on", StartRun.After(back, "show text14"));
                     Assert.Contains("level MainMenu", game.Do("tap 01_Menu", "wait 2", "show"));
                 }
 
@@ -95,15 +96,18 @@ namespace Tests
                 using (StartSession game = new StartSession(run))
                 {
                     game.OpenWord("Pack3", "13", "17");
-                    Assert.Contains("  ........--\n", game.Do("show GridOnImage"));
+                    string covered = game.Do("show GridOnImage");
+                    Assert.Contains("  ..........\n  .--------.\n", covered);
+                    Assert.EndsWith("  ..........\n", covered);
                     string lifted = game.Do("tap GridOnImage/ImageTile(Clone)", "show", "show GridOnImage");
                     Assert.Contains("Header/CoinText: 197\n", lifted);
-                    Assert.Contains("  -.......--\n", lifted);
+                    Assert.Contains("  -.........\n", lifted);
+                    Assert.Contains("  -.........\n", game.Do("tap 02_Back", "wait 1", "swipe 13 17", "wait 1", "show GridOnImage"));
                 }
                 run.SetSaved("Coins", "2");
                 using (StartSession game = new StartSession(run))
                 {
-                    game.OpenWord("Pack3", "13", "17");
+                    game.OpenWord("Pack3", "28", "78");
                     string store = game.Do("tap GridOnImage/ImageTile(Clone)", "show");
                     Assert.Contains("layer In-Apps", store);
                     Assert.Contains("Header/CoinText: 2\n", store);

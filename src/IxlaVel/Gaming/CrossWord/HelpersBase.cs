@@ -66,10 +66,10 @@ namespace IxlaVel.Gaming.CrossWord
     //-----Function for starting the new game.-----
     void Start()
     {
-        // Set before StartNewGame runs, so a null RemovedLatersNoArray is allocated as new int[0]
-        // here; later removals would then index past its end.
-        StartNewGame();
+        // Set before StartNewGame runs, so a null RemovedLatersNoArray is allocated with one slot
+        // per option tile.
         noOfOptionTile = 13;
+        StartNewGame();
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ namespace IxlaVel.Gaming.CrossWord
         {
             // Slot k holds the 1-based number of the k-th removed tile; 0 means empty, which never
             // matches a tile number.
-            GS.RemovedLatersNoArray = new int[noOfOptionTile];
+            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RemovedLatersNoArray = GS.RemovedLatersNoArray = new int[noOfOptionTile];
         }
 
         GS.IsRemoveLetterRuning = false;
@@ -134,7 +134,7 @@ namespace IxlaVel.Gaming.CrossWord
         {
             // Slot p-1 holds p once answer letter p is revealed; this fixed size caps answers at
             // 10 letters.
-            GS.RevealedTile = new int[10];
+            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile = GS.RevealedTile = new int[10];
         }
 
 
@@ -327,6 +327,7 @@ namespace IxlaVel.Gaming.CrossWord
 
         // Loops until a tile moves, clearing the answer between attempts so a letter the player
         // placed returns to the option row.
+        isMoved = false;
         while (true)
         {
             for (int i = 1; i <= noOfOptionTile; i++)
@@ -349,8 +350,6 @@ namespace IxlaVel.Gaming.CrossWord
                 }
             }
 
-            // isMoved is never cleared here; once set by any earlier move this loop ends after one
-            // pass.
             if (isMoved)
             {
                 break;
@@ -368,6 +367,7 @@ namespace IxlaVel.Gaming.CrossWord
     IEnumerator RevealLetter(ButtonEventArgs args)
     {
         DetectionAndSwipe.isHelperActive = true;
+        isMoved = false;
         // args.Data holds the number of letters to reveal and must parse as an integer.
         int lettersToReval = int.Parse(args.Data);
         curGL.ResetAnswer();
@@ -393,7 +393,7 @@ namespace IxlaVel.Gaming.CrossWord
             GS.AvailRevelLetter = DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].AvailRevelLetter;
         }
         availRevelLetter1 = GS.AvailRevelLetter.Replace(" ", string.Empty);
-        DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].AvailRevelLetter = availRevelLetter1;
+        DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].AvailRevelLetter = GS.AvailRevelLetter;
 
         // Recounted from RevealedTile rather than trusted from the stored counter, so both copies
         // agree before the checks.
@@ -626,12 +626,12 @@ namespace IxlaVel.Gaming.CrossWord
             GS.RevealbleLetters = curGL.ImageAnswer.ToUpper();
             GS.AvailRevelLetter = curGL.ImageAnswer.ToUpper();
         }
-        // Unlike the other hints, this exit leaves isHelperActive set to true.
         if (GS.PlayerSelection.Coins < GS.RequiredCoinForSolveCrossword && wordNo != "-1")
         {
             NotificationCentre.PostNotification(new Notification(this, "PopupOut", new ButtonEventArgs(this, "Helpers", gameObject)));
             NotificationCentre.PostNotification(new Notification(this, "PopupIn", new ButtonEventArgs(this, "In-Apps", gameObject)));
             GS.SavePlayerPrefabs();
+            DetectionAndSwipe.isHelperActive = false;
             yield break;
         }
 
