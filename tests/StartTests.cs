@@ -38,5 +38,14 @@ namespace Tests
                 Assert.Contains("Header/CoinText: 350\n", StartRun.After(second, "show"));
             }
         }
+
+        [Fact]
+        public void AFirstRunOnADeviceInArabicReachesMainMenu()
+        {
+            using (StartRun run = new StartRun { Locale = "ar_SA.UTF-8" })
+            {
+                Assert.Contains("level MainMenu", StartRun.After(run.Play(string.Empty, "show"), "show"));
+            }
+        }
     }
 }

@@ -82,7 +82,7 @@ namespace IxlaVel.Gaming.CrossWord
 			// Set twelve days back so the first check finds the update overdue.
 			LastServerUpdateDate = DateTime.Now.Subtract(new System.TimeSpan(12, 0, 0, 0));
 			ApplicationVersion = 5f;
-			LastFreeCoin = Convert.ToDateTime("05-May-2013 17:23:00");
+			LastFreeCoin = Convert.ToDateTime("05-May-2013 17:23:00", System.Globalization.CultureInfo.InvariantCulture);
 			IsDownloadNotificationSent = false;
 			Coins = 200;
 			HighScore = 0;
