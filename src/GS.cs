@@ -517,6 +517,13 @@ public class GS : MonoBehaviour
     //finished upload
     void Completed(object sender, AsyncCompletedEventArgs e)
     {
+        if (e.Error != null || e.Cancelled)
+        {
+            DownloadingPackages.Remove(packNo);
+            downloadData = 0;
+            return;
+        }
+
         /* Compression */
         Compression decompressor = new Compression();
 

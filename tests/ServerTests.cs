@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Example;
@@ -91,6 +92,23 @@ namespace Tests
                 string save = File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt"));
                 Assert.Contains(">8,true<", save);
                 Assert.Contains(">9,false<", save);
+            }
+        }
+
+        [Fact]
+        public void ADownloadThatFailsLeavesThePackToDownloadAgain()
+        {
+            using (StartRun run = new StartRun { HttpProxy = server.Address })
+            {
+                run.Play("--online");
+                TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+                closed.Start();
+                run.HttpProxy = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/";
+                closed.Stop();
+                string output = run.Play("--online", "swipe Pack7 Pack3", "tap Pack9", "tap Pack9");
+                Assert.Equal(2, Regex.Matches(output, "Starting Thread").Count);
+                Assert.DoesNotContain("successfully downloaded", output);
+                Assert.Contains(">8,false<", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt")));
             }
         }
 
