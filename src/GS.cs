@@ -540,8 +540,6 @@ public class GS : MonoBehaviour
         sw.Reset();
         DownLoadSpeed = string.Empty;
         downloadData = 0;
-
-        Thread.CurrentThread.Abort();
 	}
 
 	void Update()
