@@ -336,10 +336,10 @@ public class GS : MonoBehaviour
             SavePlayerPrefabs();
         }
 
+        StartGame(false);
+
         if (PlayerSelection.ApplicationVersion < APPLICATION_VERSION)
             UpdateVersion();
-
-        StartGame(false);
         Prime31.PlayGameServices.submitScore(LeaderBoardIdGP, PlayerSelection.HighScore);
         if ((DateTime.Now - PlayerSelection.LastServerUpdateDate).Days >= NO_OF_ANSWER_BOX)
         {

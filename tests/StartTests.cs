@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -36,6 +38,25 @@ namespace Tests
                 string second = run.Play(string.Empty, "show");
                 Assert.DoesNotContain("Exception", second);
                 Assert.Contains("Header/CoinText: 350\n", StartRun.After(second, "show"));
+            }
+        }
+
+        [Fact]
+        public void AnUpgradeCountsTheWordsOfThePlayedPuzzlesInTheHighScore()
+        {
+            using (StartRun run = new StartRun())
+            {
+                // A save of version 5 whose 8 X 8 pack has its first puzzle (8 words) played and
+                // its second begun.
+                run.Play(string.Empty, "tap Pack1", "wait 1");
+                string prefs = Path.Combine(run.DataPath, "PlayerPrefs.txt");
+                string save = File.ReadAllText(prefs);
+                string played = Regex.Match(save, "(?<=<PlayedPackLevels><ArrayOfPuzzleData>)<PuzzleData>.*?</PuzzleData>").Value;
+                File.WriteAllText(prefs, save.Replace(played, played + played.Replace("<Key>1</Key>", "<Key>2</Key>")));
+                run.SetSaved("ApplicationVersion", "5");
+
+                Assert.Contains("[Games] submit score 18 to", run.Play(string.Empty));
+                Assert.Contains("<HighScore>18</HighScore>", File.ReadAllText(prefs));
             }
         }
 
