@@ -177,25 +177,27 @@ namespace IxlaVel.Gaming.Engine
 					{
 						SetAngle(lastMenuElulerZ - Mathf.Abs(TouchDegreeOffset) );
 					}					
-					
-					// localEulerAngles.z is in 0–360, so this is the overshoot past the last step.
-					// Example with 15° steps: at 37° the remainder is 7 and the gap is 8, so it
-					// turns back to 30°. At 40° it turns forward 5° to 45°.
-					rotationAngleMod = transform.localEulerAngles.z % Mathf.Abs(TouchDegreeOffset);	
-					
-					if(rotationAngleMod != 0)
+					else
 					{
-						rotationModAngleDiff = Mathf.Abs(TouchDegreeOffset) - rotationAngleMod;
+						// localEulerAngles.z is in 0–360, so this is the overshoot past the last step.
+						// Example with 15° steps: at 37° the remainder is 7 and the gap is 8, so it
+						// turns back to 30°. At 40° it turns forward 5° to 45°.
+						rotationAngleMod = transform.localEulerAngles.z % Mathf.Abs(TouchDegreeOffset);	
+					
+						if(rotationAngleMod != 0)
+						{
+							rotationModAngleDiff = Mathf.Abs(TouchDegreeOffset) - rotationAngleMod;
 						
-						// Exactly halfway between two steps rounds forward, because the second
-						// test uses <.
-						if(rotationAngleMod >= rotationModAngleDiff)
-						{
-							Rotate(rotationModAngleDiff);
-						}
-						if(rotationAngleMod < rotationModAngleDiff)
-						{
-							Rotate(-rotationAngleMod);
+							// Exactly halfway between two steps rounds forward, because the second
+							// test uses <.
+							if(rotationAngleMod >= rotationModAngleDiff)
+							{
+								Rotate(rotationModAngleDiff);
+							}
+							if(rotationAngleMod < rotationModAngleDiff)
+							{
+								Rotate(-rotationAngleMod);
+							}
 						}
 					}
 					
