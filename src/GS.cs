@@ -436,23 +436,25 @@ public class GS : MonoBehaviour
                 {
                     if (!PlayerSelection.AllPacksNames.Contains(data[1]))
                     {
+                        bool isPurchased = bool.Parse(data[2]);
+                        float purchaseCoins = float.Parse(data[3]);
                         checkUpdate = true;
                         PlayerSelection.EveryPackInfo.Add(int.Parse(data[0]) - 1 + ",false");
                         PlayerSelection.AllPacksNames.Add(data[1]);
 
-                        PlayerSelection.IsPurchasedPack.Add(bool.Parse(data[2]));
-                        PlayerSelection.PurchaseCoins.Add(float.Parse(data[3]));
+                        PlayerSelection.IsPurchasedPack.Add(isPurchased);
+                        PlayerSelection.PurchaseCoins.Add(purchaseCoins);
 
                         // Downoading Icon
                         StartCoroutine(DownloadIcon(ROOT_PATH + "/" + data[0] +"/icon.png", int.Parse(data[0]) - 1));
                     }
                 }
-                UpdateVersion();
             }
             catch (Exception tEx)
             {
                 UnityEngine.Debug.Log(tEx.Message + (tEx.InnerException != null ? tEx.InnerException.Message : string.Empty));
             }
+            UpdateVersion();
             UnityEngine.Debug.Log("Read From URL:: Checking Complete........");
         }
         SavePlayerPrefabs();
