@@ -498,6 +498,7 @@ public class GS : MonoBehaviour
         {
             UnityEngine.Debug.Log(tEx.Message);
             sw.Reset();
+            DownloadingPackages.Remove(packNum);
         }
     }
 
