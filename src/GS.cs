@@ -1492,7 +1492,6 @@ public class GS : MonoBehaviour
                     isSucess = true;
                 }
             }
-            isSucess = true;
         }
         catch
         {
