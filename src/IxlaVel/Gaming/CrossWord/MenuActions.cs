@@ -147,7 +147,8 @@ namespace IxlaVel.Gaming.CrossWord
 				//Game over date time saved
 				PlayerPrefs.SetString("LastGameOver",string.Empty);
 				PlayerPrefs.SetString("LastGameOver",System.DateTime.Now.ToString());
-				btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
+				if(btnVideoad_obj != null)
+					btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
 			}
 
 			AdColony.Configure( "1.0", "YOUR_ADCOLONY_APP_ID", "YOUR_ADCOLONY_ZONE_ID" );
@@ -176,7 +177,8 @@ namespace IxlaVel.Gaming.CrossWord
 			{
 				PlayerPrefs.SetString("LastGameOver",System.DateTime.Now.ToString());
 				PlayerPrefs.SetInt("adcount",0);
-				btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
+				if(btnVideoad_obj != null)
+					btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
 			}
 			else if(roundedWaitingHours < 24 && btnVideoad_obj != null)
 			{
