@@ -236,6 +236,8 @@ namespace IxlaVel.Gaming.CrossWord
 		
 		public void OnVideoFinished(bool isAvailable)
 		{
+			if(!isAvailable)
+				return;
 			PlayerPrefs.SetInt("adcount",PlayerPrefs.GetInt("adcount") + 1);
 			if(PlayerPrefs.GetInt("adcount") == 3)
 			{
