@@ -269,7 +269,7 @@ namespace IxlaVel.Gaming.CrossWord
 					
 					if (data.ContainsKey ("linkurl")) {
 						if (GS.PlayerSelection.BestSellerUrl.Replace ("http://", string.Empty) == data ["linkurl"] &&
-							GS.PlayerSelection.BestSellerIconUrl.Replace ("http://", string.Empty) == data ["iconurl"]) {
+							data.ContainsKey ("iconurl") && GS.PlayerSelection.BestSellerIconUrl.Replace ("http://", string.Empty) == data ["iconurl"]) {
 							 yield break;
 						}
 						
