@@ -155,6 +155,7 @@ public class MenuScroll : MonoBehaviour
 			}
 			stopY = UseCamera.ScreenToWorldPoint(Input.mousePosition).y;
 			stopTime = Time.time;
+			ScrollStart = false;
 			Scrolling = false;
 
 			EndPix = Input.mousePosition.y;
