@@ -363,7 +363,7 @@ public class MenuScroll : MonoBehaviour
 		// Seven slots fit without scrolling; each further two add 5.5 to MaxPos. With 11 slots,
 		// (11 - 7) / 2 = 2 gives +11. Fewer than 7 pins MaxPos to MinPos.
 		tempLocation -= 7;
-		tempLocation = tempLocation / 2;
+		tempLocation = (int)Mathf.Floor(tempLocation / 2f);
 
 		if (tempLocation > 0)
 		{
@@ -422,7 +422,7 @@ public class MenuScroll : MonoBehaviour
 		int id = int.Parse(No);
 
 		id -= 7;
-		id = id / 2;
+		id = (int)Mathf.Floor(id / 2f);
 
 		if (id > 0)
 		{
