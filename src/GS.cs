@@ -337,6 +337,7 @@ public class GS : MonoBehaviour
         }
 
         StartGame(false);
+        setSpecialRandomLists();
 
         if (PlayerSelection.ApplicationVersion < APPLICATION_VERSION)
             UpdateVersion();
@@ -353,7 +354,6 @@ public class GS : MonoBehaviour
         else
         {
             SavePlayerPrefabs();
-            setSpecialRandomLists();
             checkPackComplet();
             EtceteraAndroid.hideProgressDialog();
             UnityEngine.Application.LoadLevel("MainMenu");

@@ -53,6 +53,15 @@ namespace Tests
                 Assert.Contains("texture BestSellerIcon", said[10]);
                 Assert.Contains("web view http://wordgame.example/PicCrossword/bestseller", said[11]);
                 Assert.Contains("level GamePlay", said[13]);
+
+                // An upgrade, then a due update check, count the downloaded pack's played puzzle
+                // (10 and its 5 words) in the high score.
+                run.BeginSecondPuzzle(8);
+                run.SetSaved("ApplicationVersion", "5");
+                Assert.Contains("[Games] submit score 15 to", run.Play(string.Empty));
+                run.SetSaved("LastServerUpdateDate", "2020-01-01T00:00:00");
+                run.Play("--online", "alert Ok");
+                Assert.Contains("<HighScore>15</HighScore>", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt")));
             }
         }
 

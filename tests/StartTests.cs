@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -49,14 +48,11 @@ namespace Tests
                 // A save of version 5 whose 8 X 8 pack has its first puzzle (8 words) played and
                 // its second begun.
                 run.Play(string.Empty, "tap Pack1", "wait 1");
-                string prefs = Path.Combine(run.DataPath, "PlayerPrefs.txt");
-                string save = File.ReadAllText(prefs);
-                string played = Regex.Match(save, "(?<=<PlayedPackLevels><ArrayOfPuzzleData>)<PuzzleData>.*?</PuzzleData>").Value;
-                File.WriteAllText(prefs, save.Replace(played, played + played.Replace("<Key>1</Key>", "<Key>2</Key>")));
+                run.BeginSecondPuzzle(0);
                 run.SetSaved("ApplicationVersion", "5");
 
                 Assert.Contains("[Games] submit score 18 to", run.Play(string.Empty));
-                Assert.Contains("<HighScore>18</HighScore>", File.ReadAllText(prefs));
+                Assert.Contains("<HighScore>18</HighScore>", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt")));
             }
         }
 
