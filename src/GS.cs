@@ -579,6 +579,12 @@ public class GS : MonoBehaviour
             WWW www = new WWW(URL);
             yield return www;
 
+            if (www.error != null)
+            {
+                DownloadingPackages.Remove(packNo);
+                yield break;
+            }
+
             byte[] data = www.bytes;
 
             /* Compression */

@@ -148,6 +148,12 @@ namespace Tests
                 Assert.Equal(new[] { "WHALE", "SHARK", "EEL" }, GS.PuzzleDataRandom[9].Single().WordList.Select(w => w.Answer));
                 Assert.Empty(GS.DownloadingPackages);
                 Assert.True(GameObject.Find("Pack10/Download") == null);
+
+                // A pack the server does not have is left to download again.
+                gs.StartCoroutine(gs.PackDataFromURL(GS.ROOT_PATH + "/11/images.bz", 8));
+                Player.Run(2);
+                Assert.Equal("8,false", GS.PlayerSelection.EveryPackInfo[8]);
+                Assert.Empty(GS.DownloadingPackages);
             }
         }
 
