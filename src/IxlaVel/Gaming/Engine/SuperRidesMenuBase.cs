@@ -168,7 +168,9 @@ namespace IxlaVel.Gaming.Engine
 					// Integer division sets the thresholds. With the default offset of -15, a
 					// forward flick needs at least 8°/s and a backward flick at most -6°/s. A zero
 					// elapsed time makes the ratio infinite; 0/0 gives NaN, which matches neither
-					// branch.
+					// branch. A flick leaves rotationAngleMod at 0, so the snap below does not
+					// replace the flick's tween.
+					rotationAngleMod = 0;
 					if((touchAngleSpeedDiff / touchReleseSpeed) >= Math.Abs(TouchDegreeOffset)/2+1)
 					{
 						SetAngle(lastMenuElulerZ + Mathf.Abs(TouchDegreeOffset));
@@ -178,26 +180,24 @@ namespace IxlaVel.Gaming.Engine
 						SetAngle(lastMenuElulerZ - Mathf.Abs(TouchDegreeOffset) );
 					}					
 					else
-					{
-						// localEulerAngles.z is in 0–360, so this is the overshoot past the last step.
-						// Example with 15° steps: at 37° the remainder is 7 and the gap is 8, so it
-						// turns back to 30°. At 40° it turns forward 5° to 45°.
-						rotationAngleMod = transform.localEulerAngles.z % Mathf.Abs(TouchDegreeOffset);	
+					// localEulerAngles.z is in 0–360, so this is the overshoot past the last step.
+					// Example with 15° steps: at 37° the remainder is 7 and the gap is 8, so it
+					// turns back to 30°. At 40° it turns forward 5° to 45°.
+					rotationAngleMod = transform.localEulerAngles.z % Mathf.Abs(TouchDegreeOffset);	
 					
-						if(rotationAngleMod != 0)
-						{
-							rotationModAngleDiff = Mathf.Abs(TouchDegreeOffset) - rotationAngleMod;
+					if(rotationAngleMod != 0)
+					{
+						rotationModAngleDiff = Mathf.Abs(TouchDegreeOffset) - rotationAngleMod;
 						
-							// Exactly halfway between two steps rounds forward, because the second
-							// test uses <.
-							if(rotationAngleMod >= rotationModAngleDiff)
-							{
-								Rotate(rotationModAngleDiff);
-							}
-							if(rotationAngleMod < rotationModAngleDiff)
-							{
-								Rotate(-rotationAngleMod);
-							}
+						// Exactly halfway between two steps rounds forward, because the second
+						// test uses <.
+						if(rotationAngleMod >= rotationModAngleDiff)
+						{
+							Rotate(rotationModAngleDiff);
+						}
+						if(rotationAngleMod < rotationModAngleDiff)
+						{
+							Rotate(-rotationAngleMod);
 						}
 					}
 					
