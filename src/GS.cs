@@ -336,10 +336,11 @@ public class GS : MonoBehaviour
             SavePlayerPrefabs();
         }
 
+        StartGame(false);
+        setSpecialRandomLists();
+
         if (PlayerSelection.ApplicationVersion < APPLICATION_VERSION)
             UpdateVersion();
-
-        StartGame(false);
         Prime31.PlayGameServices.submitScore(LeaderBoardIdGP, PlayerSelection.HighScore);
         if ((DateTime.Now - PlayerSelection.LastServerUpdateDate).Days >= NO_OF_ANSWER_BOX)
         {
@@ -353,7 +354,6 @@ public class GS : MonoBehaviour
         else
         {
             SavePlayerPrefabs();
-            setSpecialRandomLists();
             checkPackComplet();
             EtceteraAndroid.hideProgressDialog();
             UnityEngine.Application.LoadLevel("MainMenu");
@@ -436,23 +436,25 @@ public class GS : MonoBehaviour
                 {
                     if (!PlayerSelection.AllPacksNames.Contains(data[1]))
                     {
+                        bool isPurchased = bool.Parse(data[2]);
+                        float purchaseCoins = float.Parse(data[3]);
                         checkUpdate = true;
                         PlayerSelection.EveryPackInfo.Add(int.Parse(data[0]) - 1 + ",false");
                         PlayerSelection.AllPacksNames.Add(data[1]);
 
-                        PlayerSelection.IsPurchasedPack.Add(bool.Parse(data[2]));
-                        PlayerSelection.PurchaseCoins.Add(float.Parse(data[3]));
+                        PlayerSelection.IsPurchasedPack.Add(isPurchased);
+                        PlayerSelection.PurchaseCoins.Add(purchaseCoins);
 
                         // Downoading Icon
                         StartCoroutine(DownloadIcon(ROOT_PATH + "/" + data[0] +"/icon.png", int.Parse(data[0]) - 1));
                     }
                 }
-                UpdateVersion();
             }
             catch (Exception tEx)
             {
                 UnityEngine.Debug.Log(tEx.Message + (tEx.InnerException != null ? tEx.InnerException.Message : string.Empty));
             }
+            UpdateVersion();
             UnityEngine.Debug.Log("Read From URL:: Checking Complete........");
         }
         SavePlayerPrefabs();
@@ -496,6 +498,7 @@ public class GS : MonoBehaviour
         {
             UnityEngine.Debug.Log(tEx.Message);
             sw.Reset();
+            DownloadingPackages.Remove(packNum);
         }
     }
 
@@ -517,6 +520,13 @@ public class GS : MonoBehaviour
     //finished upload
     void Completed(object sender, AsyncCompletedEventArgs e)
     {
+        if (e.Error != null || e.Cancelled)
+        {
+            DownloadingPackages.Remove(packNo);
+            downloadData = 0;
+            return;
+        }
+
         /* Compression */
         Compression decompressor = new Compression();
 
@@ -533,8 +543,6 @@ public class GS : MonoBehaviour
         sw.Reset();
         DownLoadSpeed = string.Empty;
         downloadData = 0;
-
-        Thread.CurrentThread.Abort();
 	}
 
 	void Update()
@@ -570,6 +578,12 @@ public class GS : MonoBehaviour
             NotificationCentre.PostNotification(new Notification(this, "ShowDownloadProgress", "Pack" + (packNo + 1)));
             WWW www = new WWW(URL);
             yield return www;
+
+            if (www.error != null)
+            {
+                DownloadingPackages.Remove(packNo);
+                yield break;
+            }
 
             byte[] data = www.bytes;
 
@@ -1484,7 +1498,6 @@ public class GS : MonoBehaviour
                     isSucess = true;
                 }
             }
-            isSucess = true;
         }
         catch
         {

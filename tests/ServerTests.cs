@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Example;
@@ -52,6 +53,15 @@ namespace Tests
                 Assert.Contains("texture BestSellerIcon", said[10]);
                 Assert.Contains("web view http://wordgame.example/PicCrossword/bestseller", said[11]);
                 Assert.Contains("level GamePlay", said[13]);
+
+                // An upgrade, then a due update check, count the downloaded pack's played puzzle
+                // (10 and its 5 words) in the high score.
+                run.BeginSecondPuzzle(8);
+                run.SetSaved("ApplicationVersion", "5");
+                Assert.Contains("[Games] submit score 15 to", run.Play(string.Empty));
+                run.SetSaved("LastServerUpdateDate", "2020-01-01T00:00:00");
+                run.Play("--online", "alert Ok");
+                Assert.Contains("<HighScore>15</HighScore>", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt")));
             }
         }
 
@@ -94,6 +104,23 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void ADownloadThatFailsLeavesThePackToDownloadAgain()
+        {
+            using (StartRun run = new StartRun { HttpProxy = server.Address })
+            {
+                run.Play("--online");
+                TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+                closed.Start();
+                run.HttpProxy = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/";
+                closed.Stop();
+                string output = run.Play("--online", "swipe Pack7 Pack3", "tap Pack9", "tap Pack9");
+                Assert.Equal(2, Regex.Matches(output, "Starting Thread").Count);
+                Assert.DoesNotContain("successfully downloaded", output);
+                Assert.Contains(">8,false<", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt")));
+            }
+        }
+
         /// <summary>
         /// GS.PackDataFromURL, which no notification or button names, started on the game's own GS
         /// in this process, as GS.StartCoroutine allows.
@@ -121,6 +148,12 @@ namespace Tests
                 Assert.Equal(new[] { "WHALE", "SHARK", "EEL" }, GS.PuzzleDataRandom[9].Single().WordList.Select(w => w.Answer));
                 Assert.Empty(GS.DownloadingPackages);
                 Assert.True(GameObject.Find("Pack10/Download") == null);
+
+                // A pack the server does not have is left to download again.
+                gs.StartCoroutine(gs.PackDataFromURL(GS.ROOT_PATH + "/11/images.bz", 8));
+                Player.Run(2);
+                Assert.Equal("8,false", GS.PlayerSelection.EveryPackInfo[8]);
+                Assert.Empty(GS.DownloadingPackages);
             }
         }
 

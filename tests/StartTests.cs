@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -36,6 +37,31 @@ namespace Tests
                 string second = run.Play(string.Empty, "show");
                 Assert.DoesNotContain("Exception", second);
                 Assert.Contains("Header/CoinText: 350\n", StartRun.After(second, "show"));
+            }
+        }
+
+        [Fact]
+        public void AnUpgradeCountsTheWordsOfThePlayedPuzzlesInTheHighScore()
+        {
+            using (StartRun run = new StartRun())
+            {
+                // A save of version 5 whose 8 X 8 pack has its first puzzle (8 words) played and
+                // its second begun.
+                run.Play(string.Empty, "tap Pack1", "wait 1");
+                run.BeginSecondPuzzle(0);
+                run.SetSaved("ApplicationVersion", "5");
+
+                Assert.Contains("[Games] submit score 18 to", run.Play(string.Empty));
+                Assert.Contains("<HighScore>18</HighScore>", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.txt")));
+            }
+        }
+
+        [Fact]
+        public void AFirstRunOnADeviceInArabicReachesMainMenu()
+        {
+            using (StartRun run = new StartRun { Locale = "ar_SA.UTF-8" })
+            {
+                Assert.Contains("level MainMenu", StartRun.After(run.Play(string.Empty, "show"), "show"));
             }
         }
     }

@@ -147,7 +147,8 @@ namespace IxlaVel.Gaming.CrossWord
 				//Game over date time saved
 				PlayerPrefs.SetString("LastGameOver",string.Empty);
 				PlayerPrefs.SetString("LastGameOver",System.DateTime.Now.ToString());
-				btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
+				if(btnVideoad_obj != null)
+					btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
 			}
 
 			AdColony.Configure( "1.0", "YOUR_ADCOLONY_APP_ID", "YOUR_ADCOLONY_ZONE_ID" );
@@ -176,7 +177,8 @@ namespace IxlaVel.Gaming.CrossWord
 			{
 				PlayerPrefs.SetString("LastGameOver",System.DateTime.Now.ToString());
 				PlayerPrefs.SetInt("adcount",0);
-				btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
+				if(btnVideoad_obj != null)
+					btnVideoad_obj.GetComponent<Renderer>().material = videoEnable;
 			}
 			else if(roundedWaitingHours < 24 && btnVideoad_obj != null)
 			{
@@ -234,6 +236,8 @@ namespace IxlaVel.Gaming.CrossWord
 		
 		public void OnVideoFinished(bool isAvailable)
 		{
+			if(!isAvailable)
+				return;
 			PlayerPrefs.SetInt("adcount",PlayerPrefs.GetInt("adcount") + 1);
 			if(PlayerPrefs.GetInt("adcount") == 3)
 			{
@@ -265,7 +269,7 @@ namespace IxlaVel.Gaming.CrossWord
 					
 					if (data.ContainsKey ("linkurl")) {
 						if (GS.PlayerSelection.BestSellerUrl.Replace ("http://", string.Empty) == data ["linkurl"] &&
-							GS.PlayerSelection.BestSellerIconUrl.Replace ("http://", string.Empty) == data ["iconurl"]) {
+							data.ContainsKey ("iconurl") && GS.PlayerSelection.BestSellerIconUrl.Replace ("http://", string.Empty) == data ["iconurl"]) {
 							 yield break;
 						}
 						
