@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 5 and 6: finishing a crossword and the first-time tutorial, on the 8 X 8 pack (Pack1),
+    /// Finishing a crossword and the first-time tutorial, on the 8 X 8 pack (Pack1),
     /// whose level 1 is always the same puzzle, and on the packs that end a run of levels.
     /// </summary>
     public class FinishTests

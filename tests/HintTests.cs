@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 7: the four coin-paid hints on the MOVIE pack's ACTOR (across from cell 13).
+    /// The four coin-paid hints on the MOVIE pack's ACTOR (across from cell 13).
     /// </summary>
     public class HintTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 2 and 3: the main menu's pack list and opening a pack.
+    /// The main menu's pack list and opening a pack.
     /// </summary>
     public class MenuTests
     {

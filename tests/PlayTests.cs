@@ -5,8 +5,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 4, 8 and 9 on the MOVIE pack (Pack3), whose one puzzle has SCRIPT down from cell 04,
-    /// ACTOR across from 13 (clue 2) and CINEMA down from 28, among others.
+    /// Playing words, picture tiles, the swipe tint and the layout on the MOVIE pack (Pack3), whose
+    /// one puzzle has SCRIPT down from cell 04, ACTOR across from 13 (clue 2) and CINEMA down from 28,
+    /// among others.
     /// </summary>
     public class PlayTests
     {

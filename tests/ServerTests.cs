@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 12: check for updates, download a pack and the best seller, online against the content
+    /// Check for updates, download a pack and the best seller, online against the content
     /// server stand-in, which the class starts once on a free loopback port.
     /// </summary>
     public class ServerTests : IClassFixture<ServerTests.ContentServerRun>

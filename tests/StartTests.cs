@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 1: the start from Loading to the main menu, and resuming saved progress.
+    /// The start from Loading to the main menu, and resuming saved progress.
     /// </summary>
     public class StartTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 10 and 11: the Setting popup, sound, menu popup and hover colour; the store, free
+    /// The Setting popup, sound, menu popup and hover colour; the store, free
     /// videos, promotion and the device services, and the rules they rest on.
     /// </summary>
     public class StoreTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 13: the Tools level's CopyAndWriteFiles and SoundChange.
+    /// The Tools level's CopyAndWriteFiles and SoundChange.
     /// </summary>
     public class ToolsTests
     {
