@@ -39,7 +39,7 @@ public class GridFormer : MonoBehaviour
 	public Camera m_cam;
 	private RaycastHit hit;
 	private string singlefont,lastanswer;
-	private listobjects[] obj;
+	private listobjects[] words;
 	public Vector3 tempPos;
 	public GameObject Hand,HelpText,StartText;
 	private GameObject swiper;
@@ -179,7 +179,7 @@ public class GridFormer : MonoBehaviour
 						foreach(ImageData imgD in DetectionAndSwipe.currentPuzzle.WordList)
 						{
 							GameObject.Find("SwipeObj").GetComponent<DetectionAndSwipe>().GetListOfBoxes(
-								imgD.IsHorizontal , (imgD.Row + "," + imgD.Column).ToString());
+								imgD.IsHorizontal , imgD.Row + "," + imgD.Column);
 						}
 						swiper.GetComponent<DetectionAndSwipe>().isreturn= false;
 						swiper.GetComponent<DetectionAndSwipe>().camreturnedback = false;
@@ -281,7 +281,7 @@ public class GridFormer : MonoBehaviour
 	public IEnumerator revealAllwords()  
 	{
 		yield return new WaitForSeconds(0.8f);
-		foreach(ImageData Id in DetectionAndSwipe.currentPuzzle.WordList)
+		foreach(ImageData imgD in DetectionAndSwipe.currentPuzzle.WordList)
 		{
 			if(isPuzzleComplete)
 			{
@@ -290,13 +290,13 @@ public class GridFormer : MonoBehaviour
 			}
 			if(IxlaVel.Gaming.Engine.GameEngine.CurrentLayer != "Ads")	
 					IxlaVel.Gaming.Engine.GameEngine.CurrentLayer = "LevelComplete";	
-			if(!DetectionAndSwipe.currentPuzzle.RevealedAnswers.Contains(Id.Answer))
+			if(!DetectionAndSwipe.currentPuzzle.RevealedAnswers.Contains(imgD.Answer))
 			{
 					NotificationCentre.PostNotification(new IxlaVel.Gaming.Engine.Notification(
 						this,"AudioPlaySFX",4));
 					GS.PlayerSelection.HighScore ++ ;
           TMScore1.text = TMScore2.text =GS.PlayerSelection.HighScore.ToString();
-					StartCoroutine(crosscheck(Id.Answer));
+					StartCoroutine(crosscheck(imgD.Answer));
 					GS.PlayerSelection.tempPackLevel[GS.packNum]++;
 					GS.SavePlayerPrefabs();
 					yield return new WaitForSeconds(1f);
@@ -310,26 +310,26 @@ public class GridFormer : MonoBehaviour
   {
 		// Clue numbers start at 1 and rise in WordList order; a cell already holding a number
 		// keeps it, so two words starting on one cell share a number.
-		int texo =1;
-	    float gridsiz ;
+		int clueNumber =1;
+	    float tileStep ;
 		// Tile step matches the tile scale: 1.35 for 8x8 and 1.08 for 10x10, so 8*1.35 = 10.8 and
 		// 10*1.08 = 10.8 give the same board width.
 		if(gridsize == 8)
 		{
 			gridplane.transform.localScale = new Vector3(1.35f, 1.35f, 0.0f);	
-			gridsiz = 1.35f;
+			tileStep = 1.35f;
 		}
 		else 
 		{
 			gridplane.transform.localScale = new Vector3(1.08f, 1.08f, 0.0f);	
-			gridsiz = 1.08f;
+			tileStep = 1.08f;
 		}
 		// instantiate and associate all the grid boxes with 0 and grey tag
 		for(int i =0 ; i <= gridsize-1;i++)
 		{
 			for(int j = 0; j <= gridsize-1;j++)
 			{
-				Arrayof[j,i] = Instantiate(gridplane,tempPos + new Vector3(gridsiz*-i,gridsiz*-j,0.0f),Quaternion.Euler(0, 0, 0))as GameObject;
+				Arrayof[j,i] = Instantiate(gridplane,tempPos + new Vector3(tileStep*-i,tileStep*-j,0.0f),Quaternion.Euler(0, 0, 0))as GameObject;
 		        Arrayof[j,i].transform.parent = this.transform;
 				Arrayof[j,i].GetComponent<GetPosition>().Row = j;
 				Arrayof[j,i].GetComponent<GetPosition>().Column = i;
@@ -345,7 +345,7 @@ public class GridFormer : MonoBehaviour
 		SwipeColor.GridObj = Arrayof;
 		// Labels are named "text1".."textN" and must exist in the scene for every word, or
 		// GameObject.Find returns null and this throws.
-		for(int no =1;no<=obj.Length;no++)
+		for(int no =1;no<=words.Length;no++)
 		{
 			GameObject.Find("text"+no.ToString()).GetComponent<TextMesh>().text = string.Empty;
 			
@@ -354,14 +354,14 @@ public class GridFormer : MonoBehaviour
 		foreach (ImageData imgs in DetectionAndSwipe.currentPuzzle.WordList){
 			// Numbers past the word count get no label; a word whose start cell already has a
 			// number is skipped without using up a label.
-			if(texo <= obj.Length)
+			if(clueNumber <= words.Length)
 			{
-				TextMesh text = GameObject.Find("text"+texo.ToString()).GetComponent<TextMesh>();
+				TextMesh text = GameObject.Find("text"+clueNumber.ToString()).GetComponent<TextMesh>();
 				
 				text.gameObject.layer = 8;
 				text.characterSize = 0.04f;
 				if(textValue[imgs.Row,imgs.Column] == 0){
-				text.text = texo.ToString();
+				text.text = clueNumber.ToString();
 				text.transform.parent = this.transform;
 				text.transform.localScale = new Vector3(1f,1f,1f);
 				text.transform.eulerAngles = new Vector3(0,180,0);
@@ -383,8 +383,8 @@ public class GridFormer : MonoBehaviour
 				{
 					text.transform.localPosition = new Vector3(0.11f,0,0f) + text.transform.localPosition;
 				}
-				textValue[imgs.Row,imgs.Column] = texo;
-				texo++;
+				textValue[imgs.Row,imgs.Column] = clueNumber;
+				clueNumber++;
 				}
 			}
 		}
@@ -429,30 +429,30 @@ public class GridFormer : MonoBehaviour
 	    // Marks every cell of every word as "UnBlock" and names it row and column joined as
 	    // digits, e.g. row 2 column 5 becomes "25". Tutorial finds cells by this name, so on a
 	    // 10x10 grid "1"+"10" and "11"+"0" both give "110".
-	    for(int q = 0 ; q < obj.Length ; q++)
+	    for(int q = 0 ; q < words.Length ; q++)
 		{
-		if(obj[q].horizontal == false)
+		if(words[q].horizontal == false)
 		{
 		  // Assumes each word fits in the grid from its start cell; an answer running past the
 		  // edge throws IndexOutOfRange.
-		  for(int j=obj[q].startposrow; j<=obj[q].startposrow+obj[q].answer.Length-1 ;j++)
+		  for(int j=words[q].startposrow; j<=words[q].startposrow+words[q].answer.Length-1 ;j++)
 		  {
-		    fontlength =  obj[q].answer.Length;
-			singlefont =  obj[q].answer.Substring (j- obj[q].startposrow, 1);
-		    Arrayof[j,obj[q].startposcoloumn].tag = "UnBlock";
-			Arrayof[j,obj[q].startposcoloumn].name =((System.String)(j.ToString() +obj[q].startposcoloumn.ToString())) + string.Empty;
-			Arrayof[j,obj[q].startposcoloumn].GetComponent<Renderer>().enabled = true;
+		    fontlength =  words[q].answer.Length;
+			singlefont =  words[q].answer.Substring (j- words[q].startposrow, 1);
+		    Arrayof[j,words[q].startposcoloumn].tag = "UnBlock";
+			Arrayof[j,words[q].startposcoloumn].name =j.ToString() +words[q].startposcoloumn.ToString();
+			Arrayof[j,words[q].startposcoloumn].GetComponent<Renderer>().enabled = true;
 		    }
 		}
-		if(obj[q].horizontal == true)
+		if(words[q].horizontal == true)
 		{
-			for(int j=obj[q].startposcoloumn; j<=obj[q].startposcoloumn+obj[q].answer.Length-1 ;j++)
+			for(int j=words[q].startposcoloumn; j<=words[q].startposcoloumn+words[q].answer.Length-1 ;j++)
 		  	{
-			 fontlength =  obj[q].answer.Length;
-			 singlefont =  obj[q].answer.Substring (j- obj[q].startposcoloumn, 1);
-		     Arrayof[obj[q].startposrow,j].tag = "UnBlock";
-			 Arrayof[obj[q].startposrow,j].name = ((System.String)(obj[q].startposrow.ToString() + j.ToString())) + string.Empty;
-			 Arrayof[obj[q].startposrow,j].GetComponent<Renderer>().enabled = true;
+			 fontlength =  words[q].answer.Length;
+			 singlefont =  words[q].answer.Substring (j- words[q].startposcoloumn, 1);
+		     Arrayof[words[q].startposrow,j].tag = "UnBlock";
+			 Arrayof[words[q].startposrow,j].name = words[q].startposrow.ToString() + j.ToString();
+			 Arrayof[words[q].startposrow,j].GetComponent<Renderer>().enabled = true;
 	        }
 	    }
 		
@@ -503,78 +503,78 @@ public class GridFormer : MonoBehaviour
 	}
 	
 	// use to revealing the tiles and setting of the game.
-	public IEnumerator crosscheck(string z)
+	public IEnumerator crosscheck(string solvedAnswer)
 	{
 		yield return new WaitForSeconds(0f);	
-		if(!Revealed.Contains(z))
-			Revealed.Add(z);
-		if(!DetectionAndSwipe.currentPuzzle.RevealedAnswers.Contains(z))
-			DetectionAndSwipe.currentPuzzle.RevealedAnswers.Add(z);
-		int temp = 0;
+		if(!Revealed.Contains(solvedAnswer))
+			Revealed.Add(solvedAnswer);
+		if(!DetectionAndSwipe.currentPuzzle.RevealedAnswers.Contains(solvedAnswer))
+			DetectionAndSwipe.currentPuzzle.RevealedAnswers.Add(solvedAnswer);
+		int prefixCount = 0;
 		string horWord = string.Empty;
 		string verWord = string.Empty;
 		string tempNumber = string.Empty;
-		for(int q = 0 ; q < obj.Length ; q++)
+		for(int q = 0 ; q < words.Length ; q++)
 		{
-			if(obj[q].answer.ToUpper() == z)
+			if(words[q].answer.ToUpper() == solvedAnswer)
 			{
-				if(obj[q].horizontal == false)
+				if(words[q].horizontal == false)
 				{
-					for(int j=obj[q].startposrow; j <= obj[q].startposrow+obj[q].answer.Length - 1 ;j++)
+					for(int j=words[q].startposrow; j <= words[q].startposrow+words[q].answer.Length - 1 ;j++)
 					{
-						 fontlength =  obj[q].answer.Length;
-					    singlefont =  obj[q].answer.Substring (j- obj[q].startposrow, 1);
-						Arrayof[j,obj[q].startposcoloumn].tag = "UnBlock";
-						Arrayof[j,obj[q].startposcoloumn].GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/Alphabet/White_Gradient") as Texture);
-						Arrayof[j,obj[q].startposcoloumn].GetComponent<Renderer>().material.SetTexture("_SecondTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet_GREY/" + singlefont) as Texture);
-						Arrayof[j,obj[q].startposcoloumn].GetComponent<Renderer>().material.color = new Color(1f,0.676f,0f,1f);
-						SwipeRevealed[j][obj[q].startposcoloumn] = singlefont.ToUpper();
+						 fontlength =  words[q].answer.Length;
+					    singlefont =  words[q].answer.Substring (j- words[q].startposrow, 1);
+						Arrayof[j,words[q].startposcoloumn].tag = "UnBlock";
+						Arrayof[j,words[q].startposcoloumn].GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/Alphabet/White_Gradient") as Texture);
+						Arrayof[j,words[q].startposcoloumn].GetComponent<Renderer>().material.SetTexture("_SecondTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet_GREY/" + singlefont) as Texture);
+						Arrayof[j,words[q].startposcoloumn].GetComponent<Renderer>().material.color = new Color(1f,0.676f,0f,1f);
+						SwipeRevealed[j][words[q].startposcoloumn] = singlefont.ToUpper();
 						// The clue text is only built once horC/verC is positive; otherwise the
 						// cells are revealed but no list entry is added.
 						if(verC > 0){
 							// Only the first numbered cell met along the word supplies the prefix,
 							// e.g. "4." for a word starting on cell 4.
-							if(textValue[j,obj[q].startposcoloumn]>0 && temp == 0)
+							if(textValue[j,words[q].startposcoloumn]>0 && prefixCount == 0)
 							{
-								tempNumber =  textValue[j,obj[q].startposcoloumn].ToString() +".";
-								temp ++;
+								tempNumber =  textValue[j,words[q].startposcoloumn].ToString() +".";
+								prefixCount ++;
 							}
-							verWord = obj[q].answer;
+							verWord = words[q].answer;
 						}
 					}
 				}
-				if(obj[q].horizontal == true)
+				if(words[q].horizontal == true)
 				{
-					for(int j=obj[q].startposcoloumn; j <= obj[q].startposcoloumn+obj[q].answer.Length - 1 ;j++)
+					for(int j=words[q].startposcoloumn; j <= words[q].startposcoloumn+words[q].answer.Length - 1 ;j++)
 					{
-						 fontlength =  obj[q].answer.Length;
-					     singlefont =  obj[q].answer.Substring (j- obj[q].startposcoloumn, 1);
-						Arrayof[obj[q].startposrow,j].tag = "UnBlock";
-						Arrayof[obj[q].startposrow,j].GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/Alphabet/White_Gradient") as Texture);
-						Arrayof[obj[q].startposrow,j].GetComponent<Renderer>().material.SetTexture("_SecondTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet_GREY/" + singlefont) as Texture);
-						Arrayof[obj[q].startposrow,j].GetComponent<Renderer>().material.color = new Color(0f,0.7843f,0.745f,1f);
-						SwipeRevealed[obj[q].startposrow][j] = singlefont.ToUpper();
+						 fontlength =  words[q].answer.Length;
+					     singlefont =  words[q].answer.Substring (j- words[q].startposcoloumn, 1);
+						Arrayof[words[q].startposrow,j].tag = "UnBlock";
+						Arrayof[words[q].startposrow,j].GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/Alphabet/White_Gradient") as Texture);
+						Arrayof[words[q].startposrow,j].GetComponent<Renderer>().material.SetTexture("_SecondTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet_GREY/" + singlefont) as Texture);
+						Arrayof[words[q].startposrow,j].GetComponent<Renderer>().material.color = new Color(0f,0.7843f,0.745f,1f);
+						SwipeRevealed[words[q].startposrow][j] = singlefont.ToUpper();
 						if(horC > 0){
-							if(textValue[obj[q].startposrow,j]>0 && temp == 0)
+							if(textValue[words[q].startposrow,j]>0 && prefixCount == 0)
 							{
-								tempNumber =  textValue[obj[q].startposrow,j].ToString() +".";
-								temp ++;
+								tempNumber =  textValue[words[q].startposrow,j].ToString() +".";
+								prefixCount ++;
 							}
-							horWord = obj[q].answer;
+							horWord = words[q].answer;
 						}
 					}
 				}
 			}
 		}
 		if(!string.IsNullOrEmpty(verWord)){
-			GameObject.Find("Down"+verNo).GetComponent<TextMesh>().text = tempNumber.ToString()+verWord;
+			GameObject.Find("Down"+verNo).GetComponent<TextMesh>().text = tempNumber+verWord;
 		   verNo++;
 		// Selection sort on the clue number before the dot, padded so that "2.Z" sorts before
 		// "12.X".
 		string[] tempDownWordList = new string[verNo - 1];
 		for(int i = 0 ; i < verNo - 1; i++)
 		{
-			tempDownWordList[i] = GameObject.Find("Down"+(i+1)).GetComponent<TextMesh>().text.ToString();
+			tempDownWordList[i] = GameObject.Find("Down"+(i+1)).GetComponent<TextMesh>().text;
 		}
 		for(int i = 0 ; i < verNo - 2;i++)
 		{
@@ -594,28 +594,28 @@ public class GridFormer : MonoBehaviour
 		}
 		}
 		if(!string.IsNullOrEmpty(horWord)){
-		GameObject.Find("Across"+horNo).GetComponent<TextMesh>().text = tempNumber.ToString()+horWord;
+		GameObject.Find("Across"+horNo).GetComponent<TextMesh>().text = tempNumber+horWord;
 		horNo++;
-		string[] temp1 = new string[horNo - 1];
+		string[] tempAcrossWordList = new string[horNo - 1];
 		for(int i = 0 ; i < horNo - 1; i++)
 		{
-			temp1[i] = GameObject.Find("Across"+(i+1)).GetComponent<TextMesh>().text.ToString();
+			tempAcrossWordList[i] = GameObject.Find("Across"+(i+1)).GetComponent<TextMesh>().text;
 		}
 		for(int i = 0 ; i < horNo - 2;i++)
 		{
 			for(int j = i+1 ; j < horNo - 1;j++)
 			{
-				if(string.CompareOrdinal(temp1[j].Split('.')[0].PadLeft(3), temp1[i].Split('.')[0].PadLeft(3)) < 0)
+				if(string.CompareOrdinal(tempAcrossWordList[j].Split('.')[0].PadLeft(3), tempAcrossWordList[i].Split('.')[0].PadLeft(3)) < 0)
 				{
-					string st = temp1[i];
-					temp1[i] = temp1[j];
-					temp1[j] = st;
+					string st = tempAcrossWordList[i];
+					tempAcrossWordList[i] = tempAcrossWordList[j];
+					tempAcrossWordList[j] = st;
 				}
 			}
 		}
 		for(int i = 0 ; i < horNo - 1;i++)
 		{
-			GameObject.Find("Across"+(i+1)).GetComponent<TextMesh>().text = temp1[i];
+			GameObject.Find("Across"+(i+1)).GetComponent<TextMesh>().text = tempAcrossWordList[i];
 		}
 		}
 		// The saved colour code is read back from the blue channel: teal (b about 0.745) saves
@@ -669,21 +669,21 @@ public class GridFormer : MonoBehaviour
 		GS.SavePlayerPrefabs();
 	}
 	/// <summary>
-	/// Copies the puzzle's word list into obj; must run before GridForm, crosswords, crosscheck,
-	/// SwipeChk or Tutorial, which all index obj.
+	/// Copies the puzzle's word list into words; must run before GridForm, crosswords, crosscheck,
+	/// SwipeChk or Tutorial, which all index words.
 	/// </summary>
 	public void FillDataInGrid()
 	{
-		obj = new listobjects[DetectionAndSwipe.currentPuzzle.WordList.Count];
-		int temp = 0;
+		words = new listobjects[DetectionAndSwipe.currentPuzzle.WordList.Count];
+		int index = 0;
 		foreach(ImageData imgd in DetectionAndSwipe.currentPuzzle.WordList)
 		{
-			obj[temp].answer = imgd.Answer.ToString();
-			obj[temp].startposrow = imgd.Row;
-			obj[temp].startposcoloumn = imgd.Column;
-			obj[temp].horizontal =  imgd.IsHorizontal;
-			obj[temp].vertical = !imgd.IsHorizontal;
-			temp++;
+			words[index].answer = imgd.Answer;
+			words[index].startposrow = imgd.Row;
+			words[index].startposcoloumn = imgd.Column;
+			words[index].horizontal =  imgd.IsHorizontal;
+			words[index].vertical = !imgd.IsHorizontal;
+			index++;
 		}
 	}
 	/// <summary>
@@ -812,7 +812,7 @@ public class GridFormer : MonoBehaviour
 				GameObject.Find("Across"+(i+1).ToString()).GetComponent<TextMesh>().text = string.Empty;
 				GameObject.Find("Down"+(i+1).ToString()).GetComponent<TextMesh>().text = string.Empty;
 			}
-			for(int i = 1 ; i < obj.Length;i++)
+			for(int i = 1 ; i < words.Length;i++)
 			{GameObject.Find("text"+i.ToString()).transform.eulerAngles = new Vector3(0,180,0);}
 			NotificationCentre.PostNotification(new IxlaVel.Gaming.Engine.Notification(this,"LevelCompelteContinue"));
 			GS.PlayerSelection.CurrentUnansweredPackLevel[GS.packNum] = null;
@@ -871,15 +871,15 @@ public class GridFormer : MonoBehaviour
 	/// </summary>
 	public bool SwipeChk(int StrtRInd,int StrtCInd,int LstRind,int LstCInd)
 	{
-		for(int k = 0 ; k < obj.Length ; k++)
+		for(int k = 0 ; k < words.Length ; k++)
 		    {
-				if(StrtRInd == obj[k].startposrow && StrtCInd == obj[k].startposcoloumn)
+				if(StrtRInd == words[k].startposrow && StrtCInd == words[k].startposcoloumn)
 				{
-					if(obj[k].horizontal && swiper.GetComponent<DetectionAndSwipe>().Direction || 
-						!obj[k].horizontal && !swiper.GetComponent<DetectionAndSwipe>().Direction)
+					if(words[k].horizontal && swiper.GetComponent<DetectionAndSwipe>().Direction || 
+						!words[k].horizontal && !swiper.GetComponent<DetectionAndSwipe>().Direction)
 					{
-						if(obj[k].horizontal){
-							for( int j=StrtCInd; j < obj[k].startposcoloumn + obj[k].answer.Length; j++)
+						if(words[k].horizontal){
+							for( int j=StrtCInd; j < words[k].startposcoloumn + words[k].answer.Length; j++)
 							{
 								if(LstCInd == j)
 								return false;
@@ -887,7 +887,7 @@ public class GridFormer : MonoBehaviour
 						}
 						else
 						{
-							for( int j=StrtRInd; j < obj[k].startposrow + obj[k].answer.Length; j++)
+							for( int j=StrtRInd; j < words[k].startposrow + words[k].answer.Length; j++)
 							{
 								if(LstRind== j)
 								return false;
@@ -895,11 +895,11 @@ public class GridFormer : MonoBehaviour
 						}
 					}
 				}
-				else if(StrtRInd == obj[k].startposrow && StrtCInd == obj[k].startposcoloumn + obj[k].answer.Length - 1 && obj[k].horizontal && swiper.GetComponent<DetectionAndSwipe>().Direction ||
-					StrtCInd == obj[k].startposcoloumn && StrtRInd == obj[k].startposrow + obj[k].answer.Length - 1 && !obj[k].horizontal && !swiper.GetComponent<DetectionAndSwipe>().Direction)
+				else if(StrtRInd == words[k].startposrow && StrtCInd == words[k].startposcoloumn + words[k].answer.Length - 1 && words[k].horizontal && swiper.GetComponent<DetectionAndSwipe>().Direction ||
+					StrtCInd == words[k].startposcoloumn && StrtRInd == words[k].startposrow + words[k].answer.Length - 1 && !words[k].horizontal && !swiper.GetComponent<DetectionAndSwipe>().Direction)
 				{
-						if(obj[k].horizontal){
-							for( int j=obj[k].startposcoloumn; j < obj[k].startposcoloumn + obj[k].answer.Length; j++)
+						if(words[k].horizontal){
+							for( int j=words[k].startposcoloumn; j < words[k].startposcoloumn + words[k].answer.Length; j++)
 							{
 								if(LstCInd == j)
 								return false;
@@ -907,7 +907,7 @@ public class GridFormer : MonoBehaviour
 						}
 						else
 						{
-							for( int j=obj[k].startposrow ; j < obj[k].startposrow + obj[k].answer.Length; j++)
+							for( int j=words[k].startposrow ; j < words[k].startposrow + words[k].answer.Length; j++)
 							{
 								if(LstRind== j)
 								return false;
@@ -926,12 +926,12 @@ public class GridFormer : MonoBehaviour
 	{
 		if(GS.PlayerSelection.IsFirstWordHelp && GS.PlayerSelection.IsSecondWordHelp)
 			yield break;
-		for(int k = 0 ; k < obj.Length ; k++)
+		for(int k = 0 ; k < words.Length ; k++)
 		{
 			
-			Transform Go = GameObject.Find(obj[k].startposrow.ToString() + obj[k].startposcoloumn.ToString()).transform;
-			Vector3 startPos = new Vector3(Go.transform.position.x - .5f,Go.transform.position.y - .5f,3);
-			if(obj[k].horizontal == true)
+			Transform startCell = GameObject.Find(words[k].startposrow.ToString() + words[k].startposcoloumn.ToString()).transform;
+			Vector3 startPos = new Vector3(startCell.transform.position.x - .5f,startCell.transform.position.y - .5f,3);
+			if(words[k].horizontal == true)
 			{
 				if(!hoCo){
 					if(GS.packNum==0)
@@ -939,33 +939,33 @@ public class GridFormer : MonoBehaviour
 						// Pack 0 always demonstrates the across swipe with the 7th word, so that
 						// pack's puzzles need at least 7 words and the 7th must be across.
 						k = 6;
-						Go = GameObject.Find(obj[k].startposrow.ToString()
-					+ obj[k].startposcoloumn.ToString()).transform;
-						startPos = new Vector3(Go.transform.position.x - 0.5f, 
-						Go.transform.position.y - 0.5f, 3);
+						startCell = GameObject.Find(words[k].startposrow.ToString()
+					+ words[k].startposcoloumn.ToString()).transform;
+						startPos = new Vector3(startCell.transform.position.x - 0.5f, 
+						startCell.transform.position.y - 0.5f, 3);
 					}	
-				int reqPos = obj[k].startposcoloumn + obj[k].answer.Length - 1;
-				Transform Go2 = GameObject.Find(obj[k].startposrow.ToString() + reqPos.ToString()).transform;
-				Vector3 endPos = new Vector3(Go2.transform.position.x - .5f,Go2.transform.position.y - .5f,Go2.transform.position.z);
-				rowNo = obj[k].startposrow;
-				colNo = obj[k].startposcoloumn;
-				directonOf = obj[k].horizontal;
-				swipedTutorial = obj[k].answer;
+				int endColumn = words[k].startposcoloumn + words[k].answer.Length - 1;
+				Transform endCell = GameObject.Find(words[k].startposrow.ToString() + endColumn.ToString()).transform;
+				Vector3 endPos = new Vector3(endCell.transform.position.x - .5f,endCell.transform.position.y - .5f,endCell.transform.position.z);
+				rowNo = words[k].startposrow;
+				colNo = words[k].startposcoloumn;
+				directonOf = words[k].horizontal;
+				swipedTutorial = words[k].answer;
 				StartCoroutine(HandAnimaiton(startPos,endPos));
 				break;
 				}
 			}
-			else if(obj[k].vertical == true)
+			else if(words[k].vertical == true)
 			{
 				if(!veCo){
-				int reqPos1 = obj[k].startposrow + obj[k].answer.Length - 1;
-				Transform Go2 = GameObject.Find(reqPos1 + obj[k].startposcoloumn.ToString()).transform;
-				Vector3 endPos = new Vector3(Go2.transform.position.x - .5f,Go2.transform.position.y - .5f,
-					Go2.transform.position.z);
-				rowNo = obj[k].startposrow;
-				colNo = obj[k].startposcoloumn;
-				directonOf = obj[k].horizontal;
-				swipedTutorial = obj[k].answer;
+				int endRow = words[k].startposrow + words[k].answer.Length - 1;
+				Transform endCell = GameObject.Find(endRow + words[k].startposcoloumn.ToString()).transform;
+				Vector3 endPos = new Vector3(endCell.transform.position.x - .5f,endCell.transform.position.y - .5f,
+					endCell.transform.position.z);
+				rowNo = words[k].startposrow;
+				colNo = words[k].startposcoloumn;
+				directonOf = words[k].horizontal;
+				swipedTutorial = words[k].answer;
 				StartCoroutine(HandAnimaiton(startPos,endPos));
 				break;
 				}

@@ -8,25 +8,25 @@ public class ImageGrid : MonoBehaviour
 	public GameObject gridplane;
 	public Camera m_cam;
 	 RaycastHit hit;
-	GameObject[,] g;
+	GameObject[,] tiles;
 	public int gridsize=8;
 	void Awake ()
 	{
 		// Invoke with zero delay defers gridform to a later frame, after Start has sized the array
-		// g; calling it directly here would index a null array.
+		// tiles; calling it directly here would index a null array.
 		Invoke("gridform",(0f));
 	}
 	// Use this for initialization
 	void Start ()
 	{
-		// Pack 0 uses an 8x8 grid, every other pack 10x10; g is sized from this, so gridsize must
+		// Pack 0 uses an 8x8 grid, every other pack 10x10; tiles is sized from this, so gridsize must
 		// not change after Start.
 		if (GS.packNum == 0) {
 			gridsize = 8;
 		} else {
 			gridsize = 10;
 		}
-		g= new GameObject[gridsize, gridsize];
+		tiles= new GameObject[gridsize, gridsize];
 		NotificationCentre.AddObserver(this,"GridFormNew");
 	}
 	
@@ -109,13 +109,13 @@ public class ImageGrid : MonoBehaviour
 			{
 				// Tiles are spaced 1.33 units apart, stepping in negative x and y and sitting 0.8
 				// in front of the parent.
-				GameObject g1 = Instantiate (gridplane, gameObject.transform.position + new Vector3 ((1.33f) * -i, (1.33f) * -j, -0.8f), Quaternion.Euler (0f, 0f, 0f));
-				g [i, j] = g1;
-				g1.transform.parent = transform;
-				g1.GetComponent<GetPosition>().Row=i;
-				g1.GetComponent<GetPosition>().Column=j;
+				GameObject tile = Instantiate (gridplane, gameObject.transform.position + new Vector3 ((1.33f) * -i, (1.33f) * -j, -0.8f), Quaternion.Euler (0f, 0f, 0f));
+				tiles [i, j] = tile;
+				tile.transform.parent = transform;
+				tile.GetComponent<GetPosition>().Row=i;
+				tile.GetComponent<GetPosition>().Column=j;
 				// Every tile goes on layer 8.
-				g[i,j].layer=8;
+				tiles[i,j].layer=8;
 			}
 		}
 		// Rotating the parent 180 degrees about y mirrors the negative x layout back across the
@@ -130,11 +130,11 @@ public class ImageGrid : MonoBehaviour
 			{
 				if (GS.GridSelectedHoverTiles [i] [j] == false)
 				{
-					((Renderer) g [i, j].GetComponent<MeshRenderer> ()).enabled = false;
+					tiles [i, j].GetComponent<MeshRenderer> ().enabled = false;
 				}
 				else
 				{
-					((Renderer) g [i, j].GetComponent<MeshRenderer> ()).enabled = true;
+					tiles [i, j].GetComponent<MeshRenderer> ().enabled = true;
 				}
 			
 			}
@@ -148,7 +148,7 @@ public class ImageGrid : MonoBehaviour
 		{
 			for (int j= 0; j<gridsize; j = j + 1) 
 			{
-				((Renderer) g [i, j].GetComponent<MeshRenderer> ()).enabled = false;
+				tiles [i, j].GetComponent<MeshRenderer> ().enabled = false;
 			}	
 		}
 		Revealed();
@@ -165,7 +165,7 @@ public class ImageGrid : MonoBehaviour
 			{
 
 				if (i== 0 ||i== gridsize-1||j== 0||j== gridsize-1) {
-					((Renderer)g [i, j].GetComponent<MeshRenderer> ()).enabled = true;
+					tiles [i, j].GetComponent<MeshRenderer> ().enabled = true;
 					GS.GridSelectedHoverTiles[i][j] = true;
 				
 
