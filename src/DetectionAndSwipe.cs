@@ -56,7 +56,7 @@ public class DetectionAndSwipe : MonoBehaviour
     private int tempLastR, tempLastC;
     private int rowNo, colNo;
     private bool isHorizontalWord;
-    private Renderer[] textures;
+    private Renderer[] renderers;
     /// <summary>
     /// /showing hand after 5 seconds if player does not get crossword in interval of 5 second
     /// </summary>
@@ -102,7 +102,7 @@ public class DetectionAndSwipe : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                #region vgfh
+                #region Swipe start
                 if (Physics.Raycast(ray, out hit))
                 {
                     // Only colliders whose parent is named "Grid" start a swipe. A press while the
@@ -191,7 +191,7 @@ public class DetectionAndSwipe : MonoBehaviour
         int index = 0;
         foreach (ImageData imgdata in currentPuzzle.WordList)
         {
-            string inc = string.Empty;
+            string cellPosition = string.Empty;
             for (int i = 0; i < imgdata.Answer.Length; i++)
             {
                 // Words of the other orientation are skipped, so a cell shared by an across word
@@ -200,17 +200,17 @@ public class DetectionAndSwipe : MonoBehaviour
                 {
                     if (direction)
                     {
-                        inc = imgdata.Row + "," + (imgdata.Column + i);
+                        cellPosition = imgdata.Row + "," + (imgdata.Column + i);
                         // Set on every step of a matching-orientation word, so it reflects the
                         // last orientation checked even when no word matched.
                         downAndAcrossString = " Across";
                     }
                     else
                     {
-                        inc = (imgdata.Row + i) + "," + (imgdata.Column);
+                        cellPosition = (imgdata.Row + i) + "," + (imgdata.Column);
                         downAndAcrossString = " Down";
                     }
-                    if (inc == downPosition)
+                    if (cellPosition == downPosition)
                     {
                         swipedWord = imgdata.Answer;
                         rowNo = imgdata.Row;
@@ -239,7 +239,7 @@ public class DetectionAndSwipe : MonoBehaviour
                         // k continues from the answer length, so the string is padded with '_' up
                         // to 10 characters. A 4-letter answer gives 4 grid characters plus 6
                         // underscores. Answers of 10 or more letters get no padding.
-                        for (; k < 10; k++)
+                        for (; k < GS.NO_OF_ANSWER_BOX; k++)
                         {
                             revealedSwipe += '_';
                         }
@@ -312,7 +312,7 @@ public class DetectionAndSwipe : MonoBehaviour
 
             // Same "row,col" form that GetListOfBoxes builds, for example "2,3" for row 2, column
             // 3. Only the start cell is looked up, never the end cell.
-            string downPosition = ((StrtRInd + "," + StrtCInd)).ToString();
+            string downPosition = StrtRInd + "," + StrtCInd;
             
                 GetListOfBoxes(Direction,downPosition);
             
@@ -474,10 +474,10 @@ public class DetectionAndSwipe : MonoBehaviour
     /// </summary>
     private IEnumerator AnswerScrollUp()
     {
-        textures = GridWindowBottomScrollUp.GetComponentsInChildren<Renderer>(); //to hide Text_WordStatus when start game....
-        for (int i = 0; i < textures.Length; i++)
+        renderers = GridWindowBottomScrollUp.GetComponentsInChildren<Renderer>(); //to hide Text_WordStatus when start game....
+        for (int i = 0; i < renderers.Length; i++)
         {
-            textures[i].enabled = false;
+            renderers[i].enabled = false;
         }
 
         yield return new WaitForSeconds(0.5f);
@@ -499,10 +499,10 @@ public class DetectionAndSwipe : MonoBehaviour
         m_Ogr.ColliderOnOff(true);
         GameEngine.CurrentLayer = "Base";
         yield return new WaitForSeconds(0.5f);
-        textures = GridWindowBottomScrollUp.GetComponentsInChildren<Renderer>(); //to show Text_WordStatus  after start userIndex....
-        for (int i = 0; i < textures.Length; i++)
+        renderers = GridWindowBottomScrollUp.GetComponentsInChildren<Renderer>(); //to show Text_WordStatus  after start userIndex....
+        for (int i = 0; i < renderers.Length; i++)
         {
-            textures[i].enabled = true;
+            renderers[i].enabled = true;
         }
         GameEngine.CurrentLayer = "Base";
         // The grid scrolls back up only while the pack still has levels. Otherwise only isMoving

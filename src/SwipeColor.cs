@@ -20,10 +20,10 @@ public class SwipeColor: MonoBehaviour
 	/// </summary>
 	public static GameObject[,] GridObj ;
    
-	private int tempRow = 0;
-	private int tempCol = 0; 
-	private int tempRow1= 0;
-	private int tempCol1= 0;
+	private int anchorRow = 0;
+	private int anchorCol = 0; 
+	private int lastRow= 0;
+	private int lastCol= 0;
 	private bool isMoveIncrease = false;
 	private bool isMoveDecrease = false;
    
@@ -74,9 +74,9 @@ public class SwipeColor: MonoBehaviour
 			if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit)) {
 				if(hit.collider.tag=="UnBlock")
 				{
-					tempRow=hit.collider.GetComponent<GetPosition>().Row;
-					tempCol=hit.collider.GetComponent<GetPosition>().Column;
-					if(tempRow==GridFormer.rowNo && tempCol==GridFormer.colNo)
+					anchorRow=hit.collider.GetComponent<GetPosition>().Row;
+					anchorCol=hit.collider.GetComponent<GetPosition>().Column;
+					if(anchorRow==GridFormer.rowNo && anchorCol==GridFormer.colNo)
 					{
 						swipeTrue=false; 
 					}
@@ -92,17 +92,17 @@ public class SwipeColor: MonoBehaviour
 		if(swipeTrue)
 			return; 
 	
-		// The start cell becomes both the anchor (tempRow/tempCol) and the last visited cell
-		// (tempRow1/tempCol1). It is tinted only if it has no _SecondTex, so cells already marked
+		// The start cell becomes both the anchor (anchorRow/anchorCol) and the last visited cell
+		// (lastRow/lastCol). It is tinted only if it has no _SecondTex, so cells already marked
 		// keep theirs.
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit)) {
 			if(hit.collider.tag=="UnBlock")
 			{   
 				swipeStartTime = Time.realtimeSinceStartup;
-				tempRow=hit.collider.GetComponent<GetPosition>().Row;
-				tempCol=hit.collider.GetComponent<GetPosition>().Column;
-				tempRow1=hit.collider.GetComponent<GetPosition>().Row;
-				tempCol1=hit.collider.GetComponent<GetPosition>().Column; 
+				anchorRow=hit.collider.GetComponent<GetPosition>().Row;
+				anchorCol=hit.collider.GetComponent<GetPosition>().Column;
+				lastRow=hit.collider.GetComponent<GetPosition>().Row;
+				lastCol=hit.collider.GetComponent<GetPosition>().Column; 
 
 				if( hit.collider.GetComponent<Renderer>().material.GetTexture("_SecondTex")==null)
 				{
@@ -124,7 +124,7 @@ public class SwipeColor: MonoBehaviour
 				{
 					// The flag is set at most once per drag. That happens only if the drag stays
 					// on one axis within 0.3 s of the press and the hit cell carries EmptyTex.
-					if (tempRow!=tempRow1 && tempCol==tempCol1 || tempRow==tempRow1 && tempCol!=tempCol1)
+					if (anchorRow!=lastRow && anchorCol==lastCol || anchorRow==lastRow && anchorCol!=lastCol)
 					{
 						swipedEndTime = Time.realtimeSinceStartup;
 						if(swipedEndTime - swipeStartTime < 0.3f && !isSwipeSoundPlay && hit.collider.GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
@@ -139,9 +139,9 @@ public class SwipeColor: MonoBehaviour
 				
 				if(hit.collider.tag=="UnBlock")
 				{
-						// After a release, tempRow/tempCol are -1 until the next press. This check
+						// After a release, anchorRow/anchorCol are -1 until the next press. This check
 						// keeps them usable as GridObj indices.
-						if(tempRow>=0 && tempCol>=0 &&tempRow<gridSize &&tempCol<gridSize)
+						if(anchorRow>=0 && anchorCol>=0 &&anchorRow<gridSize &&anchorCol<gridSize)
 						{
 							if(hit.collider.GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || hit.collider.GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 							{
@@ -149,12 +149,12 @@ public class SwipeColor: MonoBehaviour
 								// Increase means right of or below the anchor, and decrease means
 								// left or above. On the anchor itself, or off its line, the
 								// previous direction stands.
-								if(hit.collider.GetComponent<GetPosition>().Row==tempRow && hit.collider.GetComponent<GetPosition>().Column>tempCol || hit.collider.GetComponent<GetPosition>().Column==tempCol && hit.collider.GetComponent<GetPosition>().Row>tempRow)
+								if(hit.collider.GetComponent<GetPosition>().Row==anchorRow && hit.collider.GetComponent<GetPosition>().Column>anchorCol || hit.collider.GetComponent<GetPosition>().Column==anchorCol && hit.collider.GetComponent<GetPosition>().Row>anchorRow)
 								{
 									isMoveIncrease= true; 
 									isMoveDecrease= false;
 								}
-								if(hit.collider.GetComponent<GetPosition>().Row==tempRow && hit.collider.GetComponent<GetPosition>().Column<tempCol || hit.collider.GetComponent<GetPosition>().Column==tempCol && hit.collider.GetComponent<GetPosition>().Row<tempRow)
+								if(hit.collider.GetComponent<GetPosition>().Row==anchorRow && hit.collider.GetComponent<GetPosition>().Column<anchorCol || hit.collider.GetComponent<GetPosition>().Column==anchorCol && hit.collider.GetComponent<GetPosition>().Row<anchorRow)
 								{
 									isMoveDecrease= true; 
 									isMoveIncrease= false;
@@ -164,11 +164,11 @@ public class SwipeColor: MonoBehaviour
 								// included.
 								if(!isMoveDecrease)
 								{
-									if(hit.collider.GetComponent<GetPosition>().Row==tempRow  && hit.collider.GetComponent<GetPosition>().Column<tempCol1 )
+									if(hit.collider.GetComponent<GetPosition>().Row==anchorRow  && hit.collider.GetComponent<GetPosition>().Column<lastCol )
 									{
 										// For example, previous column 6 and hit column 4 clears
 										// columns 6 and 5, and column 4 stays tinted.
-										for(int i=tempCol1; i>hit.collider.GetComponent<GetPosition>().Column; i--)
+										for(int i=lastCol; i>hit.collider.GetComponent<GetPosition>().Column; i--)
 										{
 											// When help is off, row sweeps stop at once if
 											// GridFormer.directonOf is false, and column sweeps
@@ -176,62 +176,62 @@ public class SwipeColor: MonoBehaviour
 											if(!GS.PlayerSelection.IsShowHelp && !GridFormer.directonOf)
 												break;
 											
-											if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+											if(GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 											{
-												GridObj[tempRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",(Texture)null);
-												GridObj[tempRow,i].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
+												GridObj[anchorRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",null);
+												GridObj[anchorRow,i].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
 											}
 										}
 								
 										
-									} else if(hit.collider.GetComponent<GetPosition>().Column==tempCol  && hit.collider.GetComponent<GetPosition>().Row<tempRow1)
+									} else if(hit.collider.GetComponent<GetPosition>().Column==anchorCol  && hit.collider.GetComponent<GetPosition>().Row<lastRow)
 									{
-										for(int i=tempRow1; i>hit.collider.GetComponent<GetPosition>().Row; i--)
+										for(int i=lastRow; i>hit.collider.GetComponent<GetPosition>().Row; i--)
 										{
 											if(!GS.PlayerSelection.IsShowHelp && GridFormer.directonOf)
 												break;
 											
-											if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+											if(GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 											{
-												GridObj[i,tempCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",(Texture)null);
-												GridObj[i,tempCol].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
+												GridObj[i,anchorCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",null);
+												GridObj[i,anchorCol].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
 											}
 										}
 								    }
-								    if(hit.collider.GetComponent<GetPosition>().Row==tempRow  && hit.collider.GetComponent<GetPosition>().Column>tempCol )
+								    if(hit.collider.GetComponent<GetPosition>().Row==anchorRow  && hit.collider.GetComponent<GetPosition>().Column>anchorCol )
 									{
 										
-									    for(int i=tempCol; i<=hit.collider.GetComponent<GetPosition>().Column; i++)
+									    for(int i=anchorCol; i<=hit.collider.GetComponent<GetPosition>().Column; i++)
 										{
 											if(!GS.PlayerSelection.IsShowHelp && !GridFormer.directonOf)
 												break;
 
 											// Grey cells (by _MainTex name) are skipped. A cell
 											// holding any other _SecondTex is left as it is.
-											if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
+											if(GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
 										    {
-											    if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+											    if(GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 											    {   
-												    GridObj[tempRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
-												    GridObj[tempRow,i].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
+												    GridObj[anchorRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
+												    GridObj[anchorRow,i].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
 											    }
 
 										    }
 										}
 
-									} else if(hit.collider.GetComponent<GetPosition>().Column==tempCol  && hit.collider.GetComponent<GetPosition>().Row>tempRow)
+									} else if(hit.collider.GetComponent<GetPosition>().Column==anchorCol  && hit.collider.GetComponent<GetPosition>().Row>anchorRow)
 									{
-									     for(int i=tempRow; i<=hit.collider.GetComponent<GetPosition>().Row; i++)
+									     for(int i=anchorRow; i<=hit.collider.GetComponent<GetPosition>().Row; i++)
 										{
 											if(!GS.PlayerSelection.IsShowHelp  && GridFormer.directonOf)
 												break;
 
-										    if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
+										    if(GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
 											{
-												if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+												if(GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 												{
-											    GridObj[i,tempCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
-												GridObj[i,tempCol].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
+											    GridObj[i,anchorCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
+												GridObj[i,anchorCol].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
 												}
 
 											}
@@ -243,63 +243,63 @@ public class SwipeColor: MonoBehaviour
 								{
 									// This mirrors the branch above for drags toward lower
 									// indices.
-									if(hit.collider.GetComponent<GetPosition>().Row==tempRow &&  hit.collider.GetComponent<GetPosition>().Column>tempCol1 )
+									if(hit.collider.GetComponent<GetPosition>().Row==anchorRow &&  hit.collider.GetComponent<GetPosition>().Column>lastCol )
 									{
 							
 										// For example, previous column 2 and hit column 4 with the
 										// anchor at 5 clears columns 2 and 3.
-										for(int i=tempCol1; i<hit.collider.GetComponent<GetPosition>().Column; i++)
+										for(int i=lastCol; i<hit.collider.GetComponent<GetPosition>().Column; i++)
 										{
-											if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+											if(GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 											{
-												GridObj[tempRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",(Texture)null);
-												GridObj[tempRow,i].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
+												GridObj[anchorRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",null);
+												GridObj[anchorRow,i].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
 											}
 										}
 									} 
-									else if(hit.collider.GetComponent<GetPosition>().Column==tempCol  && hit.collider.GetComponent<GetPosition>().Row>tempRow1)
+									else if(hit.collider.GetComponent<GetPosition>().Column==anchorCol  && hit.collider.GetComponent<GetPosition>().Row>lastRow)
 									{
-										for(int i=tempRow1; i<hit.collider.GetComponent<GetPosition>().Row; i++)
+										for(int i=lastRow; i<hit.collider.GetComponent<GetPosition>().Row; i++)
 										{
-											if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+											if(GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 											{
-												GridObj[i,tempCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",(Texture)null);
-												GridObj[i,tempCol].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
+												GridObj[i,anchorCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",null);
+												GridObj[i,anchorCol].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
 											}
 								    	}
 								    }
-									if(hit.collider.GetComponent<GetPosition>().Row==tempRow && hit.collider.GetComponent<GetPosition>().Column<tempCol)
+									if(hit.collider.GetComponent<GetPosition>().Row==anchorRow && hit.collider.GetComponent<GetPosition>().Column<anchorCol)
 									{
 							
-										for(int i=tempCol; i>=hit.collider.GetComponent<GetPosition>().Column; i--)
+										for(int i=anchorCol; i>=hit.collider.GetComponent<GetPosition>().Column; i--)
 										{
 											if(!GS.PlayerSelection.IsShowHelp && !GridFormer.directonOf)
 												break;
 
-											if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
+											if(GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
 											{
-												if(GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[tempRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+												if(GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[anchorRow,i].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 												{  
-													GridObj[tempRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
-													GridObj[tempRow,i].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
+													GridObj[anchorRow,i].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
+													GridObj[anchorRow,i].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
 												
 												}
                                             }
 									 	}
 									} 
-									else if(hit.collider.GetComponent<GetPosition>().Column==tempCol && hit.collider.GetComponent<GetPosition>().Row<tempRow)
+									else if(hit.collider.GetComponent<GetPosition>().Column==anchorCol && hit.collider.GetComponent<GetPosition>().Row<anchorRow)
 									{
-										for(int i=tempRow; i>=hit.collider.GetComponent<GetPosition>().Row; i--)
+										for(int i=anchorRow; i>=hit.collider.GetComponent<GetPosition>().Row; i--)
 										{
 											if(!GS.PlayerSelection.IsShowHelp && GridFormer.directonOf)
 												break;
 
-											if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
+											if(GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_MainTex").name!="Grey")
 											{
-												if(GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[i,tempCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
+												if(GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==null || GridObj[i,anchorCol].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex)
 												{  
-													GridObj[i,tempCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
-													GridObj[i,tempCol].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
+													GridObj[i,anchorCol].GetComponent<Renderer>().material.SetTexture("_SecondTex",EmptyTex);
+													GridObj[i,anchorCol].GetComponent<Renderer>().material.color =new Color(0.970f, 0.835f, 0.250f,1);
 												}
                                             }
 			                            }
@@ -307,8 +307,8 @@ public class SwipeColor: MonoBehaviour
 								}
 								// The hit cell is stored as last visited, so the next frame knows
 								// how far back to clear.
-								tempRow1=hit.collider.GetComponent<GetPosition>().Row;
-								tempCol1=hit.collider.GetComponent<GetPosition>().Column;
+								lastRow=hit.collider.GetComponent<GetPosition>().Row;
+								lastCol=hit.collider.GetComponent<GetPosition>().Column;
 						    }
 				        } 
 			    }
@@ -317,7 +317,7 @@ public class SwipeColor: MonoBehaviour
 			#region Empty string
 				// An off-axis cell, a Grey cell or the invalid flag clears swipe tints across the
 				// whole board, not just this line.
-				if(hit.collider.GetComponent<GetPosition>().Row!=tempRow  && hit.collider.GetComponent<GetPosition>().Column!=tempCol || hit.collider.GetComponent<Renderer>().material.GetTexture("_MainTex").name=="Grey" ||  DetectionAndSwipe.isInvalid)
+				if(hit.collider.GetComponent<GetPosition>().Row!=anchorRow  && hit.collider.GetComponent<GetPosition>().Column!=anchorCol || hit.collider.GetComponent<Renderer>().material.GetTexture("_MainTex").name=="Grey" ||  DetectionAndSwipe.isInvalid)
 				{
 					for(int j=0; j<gridSize; j++)
 					{
@@ -327,7 +327,7 @@ public class SwipeColor: MonoBehaviour
 							if(GridObj[j,k].GetComponent<Renderer>().material.GetTexture("_SecondTex")== EmptyTex && GridObj[j,k].GetComponent<Renderer>().material.GetTexture("_MainTex").name !="Grey")
 							{
 
-								GridObj[j,k].GetComponent<Renderer>().material.SetTexture("_SecondTex",(Texture)null);
+								GridObj[j,k].GetComponent<Renderer>().material.SetTexture("_SecondTex",null);
 								GridObj[j,k].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
 							}
 						}
@@ -346,8 +346,8 @@ public class SwipeColor: MonoBehaviour
 			isMoveDecrease = false; 
 			isMoveIncrease = false; 
 			isSwipeSoundPlay= false; 
-			tempCol = -1;
-			tempRow	= -1;
+			anchorCol = -1;
+			anchorRow	= -1;
 			// Length counts all cells, for example 64 on an 8x8 grid.
 			if(GridObj != null && GridObj.Length > 5)
 			{
@@ -361,7 +361,7 @@ public class SwipeColor: MonoBehaviour
 							// Other coloured cells keep their _SecondTex.
 							if(GridObj[i,j].GetComponent<Renderer>().material.GetTexture("_SecondTex") !=null &&  GridObj[i,j].GetComponent<Renderer>().material.color.r == 0.970f || GridObj[i,j].GetComponent<Renderer>().material.GetTexture("_SecondTex")==EmptyTex && GridObj[i,j].GetComponent<Renderer>().material.color.r ==0.970f)
 							{
-								GridObj[i,j].GetComponent<Renderer>().material.SetTexture("_SecondTex",(Texture)null);
+								GridObj[i,j].GetComponent<Renderer>().material.SetTexture("_SecondTex",null);
 								GridObj[i,j].GetComponent<Renderer>().material.color= new Color(1, 1, 1, 1);
 							}
 							
