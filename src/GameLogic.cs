@@ -29,14 +29,14 @@ public class GameLogic : MonoBehaviour
     public Material[] AnswerTexture;
 
     public GameObject PlusFiveCoins;
-    int tempPos;
+    int demoSlot;
 
     public static bool IsHelpReady = false;
     public static string TempAnswer = string.Empty;
     public bool IsBannerCall;
     [HideInInspector]
-    public char[] ShuffledLetter = new char[13];
-    char[] letter = new char[13];
+    public char[] ShuffledLetter = new char[GS.NO_OF_OPTION_BOX];
+    char[] letter = new char[GS.NO_OF_OPTION_BOX];
 
     [HideInInspector]
     public string ImageFirstWord, ImageSecondWord, ImageAnswer;
@@ -77,7 +77,7 @@ public class GameLogic : MonoBehaviour
     /// Index map from tile to letter. It is reset to the identity 0..12 before each level and
     /// shuffled only outside the tutorial.
     /// </summary>
-    int[] temporary = new int[13];
+    int[] tileLetterIndex = new int[GS.NO_OF_OPTION_BOX];
     Vector3[] originalAlphabetPositions;
     Vector3[] originalAnswerAlphabetPositions;
     Vector3[] originalAlphabetScales;
@@ -98,7 +98,7 @@ public class GameLogic : MonoBehaviour
 
     RaycastHit hit;
 
-    DetectionAndSwipe M_od;
+    DetectionAndSwipe swipeDetector;
 
     float levelStartTime;
 
@@ -112,24 +112,24 @@ public class GameLogic : MonoBehaviour
     }
     void Start()
     {
-        M_od = GameObject.Find("SwipeObj").GetComponent<DetectionAndSwipe>();
+        swipeDetector = GameObject.Find("SwipeObj").GetComponent<DetectionAndSwipe>();
         m_OGrid = GameObject.Find("Grid").GetComponent<GridFormer>();
 
-        originalAlphabetPositions = new Vector3[13];
-        originalAlphabetScales = new Vector3[13];
-        originalAnswerAlphabetPositions = new Vector3[10];
-        originalAnswerAlphabetScales = new Vector3[10];
+        originalAlphabetPositions = new Vector3[GS.NO_OF_OPTION_BOX];
+        originalAlphabetScales = new Vector3[GS.NO_OF_OPTION_BOX];
+        originalAnswerAlphabetPositions = new Vector3[GS.NO_OF_ANSWER_BOX];
+        originalAnswerAlphabetScales = new Vector3[GS.NO_OF_ANSWER_BOX];
 
         // The original transforms of every tile and slot are cached once. Animations and tweens
         // change them, and they are written back after each move and at level start.
-        for (int i = 1; i <= 13; i++)
+        for (int i = 1; i <= GS.NO_OF_OPTION_BOX; i++)
         {
             // Tiles are named T01..T13 and slots A01..A10. The two-digit padding must match the
             // scene names, or Find returns null.
             originalAlphabetPositions[i - 1] = GameObject.Find("T" + i.ToString().PadLeft(2, '0')).transform.localPosition;
             originalAlphabetScales[i - 1] = GameObject.Find("T" + i.ToString().PadLeft(2, '0')).transform.localScale;
         }
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= GS.NO_OF_ANSWER_BOX; i++)
         {
             originalAnswerAlphabetPositions[i - 1] = GameObject.Find("A" + i.ToString().PadLeft(2, '0')).transform.localPosition;
             originalAnswerAlphabetScales[i - 1] = GameObject.Find("A" + i.ToString().PadLeft(2, '0')).transform.localScale;
@@ -192,7 +192,7 @@ public class GameLogic : MonoBehaviour
 
         if (touchHit.collider.name == "02_Back" && !IsMoving)
         {
-            M_od.backButton();
+            swipeDetector.backButton();
         }
 
         // A tap on a tile loads the answer-style texture with the same name as the tile's letter
@@ -228,12 +228,12 @@ public class GameLogic : MonoBehaviour
                         break;         
                     }
 
-                    char[] RevealedAnswer1 = new char[answerArray.Length];
-                    RevealedAnswer1 = DetectionAndSwipe.revealedSwipe.ToCharArray();
+                    char[] RevealedAnswer = new char[answerArray.Length];
+                    RevealedAnswer = DetectionAndSwipe.revealedSwipe.ToCharArray();
 
                     // Only slots whose revealed letter is '_' can be emptied. Any other character
                     // marks a letter given by the puzzle.
-                    if (RevealedAnswer1[i] == '_')
+                    if (RevealedAnswer[i] == '_')
                     {
                         IsMoving = true;
                         // One fewer letter is placed. TextPos counts filled slots and is what
@@ -313,35 +313,35 @@ public class GameLogic : MonoBehaviour
             return;
         string AddAnswer = "";
         string AddTile = "";
-        string textComponent = string.Empty;
+        string blockTextureName = string.Empty;
 
         GameObject ObjectA;
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < GS.NO_OF_ANSWER_BOX; i++)
         {
             ObjectA = GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2, '0'));
-            textComponent = ObjectA.GetComponent<Renderer>().material.mainTexture.name;
+            blockTextureName = ObjectA.GetComponent<Renderer>().material.mainTexture.name;
             // Letter textures have one-character names, so any longer name (such as the empty
             // texture) counts as a blank and is written as '_'.
-            if (textComponent.Length > 1)
+            if (blockTextureName.Length > 1)
             {
                 AddAnswer += "_";
             }
             else
             {
-                AddAnswer += textComponent;
+                AddAnswer += blockTextureName;
             }
         }
-        for (int i = 0; i < 13; i++)
+        for (int i = 0; i < GS.NO_OF_OPTION_BOX; i++)
         {
             ObjectA = GameObject.Find("_TGroup/_TBlocks/T" + (i + 1).ToString().PadLeft(2, '0'));
-            textComponent = ObjectA.GetComponent<Renderer>().material.mainTexture.name;
-            if (textComponent.Length > 1)
+            blockTextureName = ObjectA.GetComponent<Renderer>().material.mainTexture.name;
+            if (blockTextureName.Length > 1)
             {
                 AddTile += "_";
             }
             else
             {
-                AddTile += textComponent;
+                AddTile += blockTextureName;
             }
         }
 
@@ -363,7 +363,7 @@ public class GameLogic : MonoBehaviour
         {
             // m is meant to stay within the word's slots. The m >= 10 branch lets the search
             // continue past the ten slot objects.
-            if (m < DetectionAndSwipe.swipedWord.Length|| m >= 10)
+            if (m < DetectionAndSwipe.swipedWord.Length|| m >= GS.NO_OF_ANSWER_BOX)
             {
                 // A null entry in Selected means that answer index is still empty. Filled indices
                 // are skipped.
@@ -444,16 +444,16 @@ public class GameLogic : MonoBehaviour
 
         // Puts every tile and slot back to the transforms cached in Start. This undoes any drift
         // left by the animations.
-        for (int i = 1; i <= 13; i++)
+        for (int i = 1; i <= GS.NO_OF_OPTION_BOX; i++)
         {
-            temporary[i - 1] = i - 1;
+            tileLetterIndex[i - 1] = i - 1;
 
             GameObject.Find("T" + i.ToString().PadLeft(2, '0')).transform.localPosition = originalAlphabetPositions[i - 1];
             GameObject.Find("T" + i.ToString().PadLeft(2, '0')).transform.localScale = originalAlphabetScales[i - 1];
 
         }
 
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= GS.NO_OF_ANSWER_BOX; i++)
         {
             GameObject.Find("A" + i.ToString().PadLeft(2, '0')).transform.localPosition = originalAnswerAlphabetPositions[i - 1];
             GameObject.Find("A" + i.ToString().PadLeft(2, '0')).transform.localScale = originalAnswerAlphabetScales[i - 1];
@@ -565,7 +565,7 @@ public class GameLogic : MonoBehaviour
     public IEnumerator CheckWin()
     {
         // Blocks swiping while the answer is judged. It is released at the end of this method.
-        M_od.isMoving = true;
+        swipeDetector.isMoving = true;
         DetectionAndSwipe.tileReady = true;
 
         if (TextPos >= ImageAnswer.Length)
@@ -613,7 +613,7 @@ public class GameLogic : MonoBehaviour
                 NotificationCentre.PostNotification(new Notification(this, "PopupOut", new ButtonEventArgs(this, "Helpers", gameObject)));
                 NotificationCentre.PostNotification(new Notification(this, "PopupOut", new ButtonEventArgs(this,"In-Apps",gameObject)));
 
-                StartCoroutine(M_od.SwapTheCam(0));
+                StartCoroutine(swipeDetector.SwapTheCam(0));
                
 				GS.RemovedLetters = 0;
                 GS.RevealedLetters = 0;
@@ -731,7 +731,7 @@ public class GameLogic : MonoBehaviour
             // Cleared on both paths, so the next check starts from an empty string.
             selectedAnswer = string.Empty;
         }
-        M_od.isMoving = false;
+        swipeDetector.isMoving = false;
 
 
     }
@@ -772,19 +772,19 @@ public class GameLogic : MonoBehaviour
 
             // Packs from index 8 up are read from the data folder "Packs/<packNum+1>/". Pack 8
             // uses folder 9. A .jpg is tried first, then the same name as .png.
-            if (GS.packNum >= 8)
+            if (GS.packNum >= GS.NO_OF_PACKS)
             {
                 
-                string s = File.DataPath() + "Packs/" + (GS.packNum + 1) + "/";
+                string packFolder = File.DataPath() + "Packs/" + (GS.packNum + 1) + "/";
                 ImageFileName += ".jpg";
-                string fileandPath = s + ImageFileName;
+                string fileandPath = packFolder + ImageFileName;
 
                 if (System.IO.File.Exists(fileandPath))
-                    CentreTexture = Image.LoadTextrure(s, ImageFileName);
+                    CentreTexture = Image.LoadTextrure(packFolder, ImageFileName);
                 else
                 {
                     ImageFileName = ImageFileName.Replace(".jpg", ".png");
-                    CentreTexture = Image.LoadTextrure(s, ImageFileName);
+                    CentreTexture = Image.LoadTextrure(packFolder, ImageFileName);
                 }
             }
             else
@@ -799,27 +799,27 @@ public class GameLogic : MonoBehaviour
             // In pack 3 the filename is the clue text. It is wrapped so that line n ends once the
             // text would pass n*19 characters. For example, after 17 characters, a 4-letter word
             // is moved to line 2.
-            string[] s1 = ImageFileName.Split(' ');
+            string[] words = ImageFileName.Split(' ');
 
-            string letter = string.Empty;
+            string clueText = string.Empty;
             int LineNo = 1;
 
-            foreach (string a1 in s1)
+            foreach (string word in words)
             {
-                if (letter.Length + a1.Length > (LineNo * 19))
+                if (clueText.Length + word.Length > (LineNo * 19))
                 {
-                    letter += '\n';
+                    clueText += '\n';
                     LineNo += 1;
                 }
 
-                letter += a1;
+                clueText += word;
 
-                letter += " ";
+                clueText += " ";
 
 
             }
             CentreTexture = Resources.Load("_Models/UI/GamePlay/Textures/GPImages/" + ImageFileName) as Texture2D;
-            QuestionText.text = letter;
+            QuestionText.text = clueText;
         }
         
 
@@ -900,13 +900,13 @@ public class GameLogic : MonoBehaviour
 
 
 
-        for (int i = 1; i <= 13; i++)
+        for (int i = 1; i <= GS.NO_OF_OPTION_BOX; i++)
         {
-            temporary[i - 1] = i - 1;
+            tileLetterIndex[i - 1] = i - 1;
             GameObject.Find("T" + i.ToString().PadLeft(2, '0')).transform.localPosition = originalAlphabetPositions[i - 1];
             GameObject.Find("T" + i.ToString().PadLeft(2, '0')).transform.localScale = originalAlphabetScales[i - 1];
         }
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= GS.NO_OF_ANSWER_BOX; i++)
         {
             GameObject.Find("A" + i.ToString().PadLeft(2, '0')).transform.localPosition = originalAnswerAlphabetPositions[i - 1];
             GameObject.Find("A" + i.ToString().PadLeft(2, '0')).transform.localScale = originalAnswerAlphabetScales[i - 1];
@@ -963,7 +963,7 @@ public class GameLogic : MonoBehaviour
         }
         else
         {
-            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile = GS.RevealedTile = new int[10];
+            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile = GS.RevealedTile = new int[GS.NO_OF_ANSWER_BOX];
         }
         if (DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RemovedLatersNoArray != null)
         {
@@ -971,7 +971,7 @@ public class GameLogic : MonoBehaviour
         }
         else
         {
-            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RemovedLatersNoArray = GS.RemovedLatersNoArray = new int[13];
+            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RemovedLatersNoArray = GS.RemovedLatersNoArray = new int[GS.NO_OF_OPTION_BOX];
         }
         if (DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RemovableLetters != string.Empty)
         {
@@ -1036,11 +1036,11 @@ public class GameLogic : MonoBehaviour
         }
 
         int k = 0; int j1 = 0;
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < GS.NO_OF_ANSWER_BOX; i++)
         {
             // Slots past the word length are fully blanked. Used slots get an empty letter and a
             // bordered back.
-            if (j1 >= answerArray.Length || ((i >= DetectionAndSwipe.swipedWord.Length) && i < 10))
+            if (j1 >= answerArray.Length || ((i >= DetectionAndSwipe.swipedWord.Length) && i < GS.NO_OF_ANSWER_BOX))
             {
                 GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2,'0')).GetComponent<Renderer>().material.SetTexture("_MainTex", EmptyTexture);
                 GameObject.Find("_ABack/AB" + (i + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.SetTexture("_MainTex", EmptyTexture);
@@ -1057,7 +1057,7 @@ public class GameLogic : MonoBehaviour
             }
         }
 
-        for (int i = answerArray.Length; i < 13; i++)
+        for (int i = answerArray.Length; i < GS.NO_OF_OPTION_BOX; i++)
         {
             // Filler tiles are random capital letters. Range over ints excludes the upper bound,
             // so 'Z'+1 makes Z possible.
@@ -1066,15 +1066,15 @@ public class GameLogic : MonoBehaviour
         // The tiles are shuffled only after the tutorial. During it, tile Tn holds answer letter
         // n, which the tutorial reveal loop and HelpScreen rely on.
         if (GS.PlayerSelection.IsShowHelp)
-            Shuffle(temporary);
+            Shuffle(tileLetterIndex);
 
         // The shuffled rack is generated once per word and stored, so reopening an unfinished
         // level shows the same tile order.
         if (string.IsNullOrEmpty(DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].StoredTileForUnanswerdLevel))
         {
-            for (int i = 0; i < 13; i++)
+            for (int i = 0; i < GS.NO_OF_OPTION_BOX; i++)
             {
-                ShuffledLetter[i] = letter[temporary[i]];
+                ShuffledLetter[i] = letter[tileLetterIndex[i]];
             }
             DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].StoredTileForUnanswerdLevel = new string(ShuffledLetter).ToUpper();
         }
@@ -1097,7 +1097,7 @@ public class GameLogic : MonoBehaviour
             }
         }
 
-        for (int i = 0; i < 13; i++)
+        for (int i = 0; i < GS.NO_OF_OPTION_BOX; i++)
         {
             GameObject g = GameObject.Find("_TGroup/_TBlocks/T" + (i + 1).ToString().PadLeft(2, '0'));
             if (ShuffledLetter[i] != '_')
@@ -1156,19 +1156,19 @@ public class GameLogic : MonoBehaviour
             // After the tutorial, a given or revealed letter is taken from the first tile whose
             // texture has the same letter. That tile is blanked and the slot is locked through
             // RevealedTile.
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < GS.NO_OF_ANSWER_BOX; i++)
             {
-                bool flag1 = false;
+                bool isGivenLetter = false;
                 if (RevealedAnswer[i] != '_')
                 {
-                    flag1 = true;
+                    isGivenLetter = true;
                     GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.color = new Color(0.172f, 0.18f, 0.18f);
                     GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture);
 
                     selectedAlphabet = Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture;
 
                     TempName[i] = "A" + (i + 1).ToString().PadLeft(2, '0');
-                    for (int m = 1; m <= 13; m++)
+                    for (int m = 1; m <= GS.NO_OF_OPTION_BOX; m++)
                     {
 
                         if (GameObject.Find("T" + m.ToString().PadLeft(2, '0')).GetComponent<Collider>().GetComponent<Renderer>().material.GetTexture("_MainTex").name == RevealedAnswer[i].ToString())
@@ -1179,14 +1179,14 @@ public class GameLogic : MonoBehaviour
                             DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedLetters++;
                             GS.RevealedLetters++;
                             GS.RevealedTile[i] = i + 1;
-                            char[] rb = GS.RevealbleLetters.ToCharArray();
+                            char[] revealable = GS.RevealbleLetters.ToCharArray();
                             // Blanking position i removes the letter from the revealable set, so
                             // the hint cannot reveal it again.
-                            rb[i] = ' ';
+                            revealable[i] = ' ';
                             GS.RevealbleLetters = string.Empty;
-                            foreach (char rg in rb)
+                            foreach (char ch in revealable)
                             {
-                                GS.RevealbleLetters += rg;
+                                GS.RevealbleLetters += ch;
                             }
                             GS.AvailRevelLetter = GS.RevealbleLetters;
                             TextPos++;
@@ -1201,7 +1201,7 @@ public class GameLogic : MonoBehaviour
                 {
                     // A slot that was revealed by a hint in an earlier session, but not given by
                     // revealedSwipe, is filled again with the answer letter at that index.
-                    if (flag1 == false && DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile[i] > 0)
+                    if (isGivenLetter == false && DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile[i] > 0)
                     {
                         if (RevealedAnswer[i] == '_')
                         {
@@ -1214,7 +1214,7 @@ public class GameLogic : MonoBehaviour
                         selectedAlphabet = Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture;
 
                         TempName[i] = "A" + (i + 1).ToString().PadLeft(2, '0');
-                        for (int m = 1; m <= 13; m++)
+                        for (int m = 1; m <= GS.NO_OF_OPTION_BOX; m++)
                         {
 
                             if (GameObject.Find("T" + m.ToString().PadLeft(2, '0')).GetComponent<Collider>().GetComponent<Renderer>().material.GetTexture("_MainTex").name == RevealedAnswer[i].ToString())
@@ -1225,12 +1225,12 @@ public class GameLogic : MonoBehaviour
                                 DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedLetters++;
                                 GS.RevealedLetters++;
                                 GS.RevealedTile[i] = i + 1;
-                                char[] rg = GS.RevealbleLetters.ToCharArray();
-                                rg[i] = ' ';
+                                char[] revealable = GS.RevealbleLetters.ToCharArray();
+                                revealable[i] = ' ';
                                 GS.RevealbleLetters = string.Empty;
-                                foreach (char rb in rg)
+                                foreach (char ch in revealable)
                                 {
-                                    GS.RevealbleLetters += rb;
+                                    GS.RevealbleLetters += ch;
                                 }
                                 GS.AvailRevelLetter = GS.RevealbleLetters;
                                 DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].AvailRevelLetter = GS.AvailRevelLetter;
@@ -1249,17 +1249,17 @@ public class GameLogic : MonoBehaviour
         {
             // Tutorial path: the tiles are not shuffled, so the letter for slot i is always taken
             // from tile T(i+1).
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < GS.NO_OF_ANSWER_BOX; i++)
             {
-                bool flag1 = false;
+                bool isGivenLetter = false;
                 if (RevealedAnswer[i] != '_')
                 {
-                    flag1 = true;
+                    isGivenLetter = true;
                     GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.color = new Color(0.172f, 0.18f, 0.18f);
                     GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture);
                     selectedAlphabet = Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture;
                     TempName[i] = "A" + (i + 1).ToString().PadLeft(2, '0');
-                    for (int m = 1; m <= 13; m++)
+                    for (int m = 1; m <= GS.NO_OF_OPTION_BOX; m++)
                     {
                         if (m == i+1) 
                         {
@@ -1269,12 +1269,12 @@ public class GameLogic : MonoBehaviour
                             DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedLetters++;
                             GS.RevealedLetters++;
                             GS.RevealedTile[i] = i + 1;
-                            char[] rb = GS.RevealbleLetters.ToCharArray();
-                            rb[i] = ' ';
+                            char[] revealable = GS.RevealbleLetters.ToCharArray();
+                            revealable[i] = ' ';
                             GS.RevealbleLetters = string.Empty;
-                            foreach (char rg in rb)
+                            foreach (char ch in revealable)
                             {
-                                GS.RevealbleLetters += rg;
+                                GS.RevealbleLetters += ch;
                             }
                             GS.AvailRevelLetter = GS.RevealbleLetters;
                             TextPos++;
@@ -1288,7 +1288,7 @@ public class GameLogic : MonoBehaviour
 
                 if (i < DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].AvailRevelLetter.Length)
                 {
-                    if (flag1 == false && DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile[i] > 0)
+                    if (isGivenLetter == false && DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile[i] > 0)
                     {
                         if (RevealedAnswer[i] == '_')
                         {
@@ -1298,7 +1298,7 @@ public class GameLogic : MonoBehaviour
                         GameObject.Find("_ABlocks/A" + (i + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.SetTexture("_MainTex", Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture);
                         selectedAlphabet = Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet/" + RevealedAnswer[i]) as Texture;
                         TempName[i] = "A" + (i + 1).ToString().PadLeft(2, '0');
-                        for (int m = 1; m <= 13; m++)
+                        for (int m = 1; m <= GS.NO_OF_OPTION_BOX; m++)
                         {
                             if (m == i + 1) 
                             {
@@ -1308,12 +1308,12 @@ public class GameLogic : MonoBehaviour
                                 DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedLetters++;
                                 GS.RevealedLetters++;
                                 GS.RevealedTile[i] = i + 1;
-                                char[] rg = GS.RevealbleLetters.ToCharArray();
-                                rg[i] = ' ';
+                                char[] revealable = GS.RevealbleLetters.ToCharArray();
+                                revealable[i] = ' ';
                                 GS.RevealbleLetters = string.Empty;
-                                foreach (char rb in rg)
+                                foreach (char ch in revealable)
                                 {
-                                    GS.RevealbleLetters += rb;
+                                    GS.RevealbleLetters += ch;
                                 }
                                 GS.AvailRevelLetter = GS.RevealbleLetters;
                                 DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].AvailRevelLetter = GS.AvailRevelLetter;
@@ -1350,7 +1350,7 @@ public class GameLogic : MonoBehaviour
     /// </summary>
     public IEnumerator HelpScreen()
     {
-        tempPos = 0;
+        demoSlot = 0;
         IsWin = false;
         yield return new WaitForSeconds(0.8f);
         Hand.transform.localScale = new Vector3(0f, 0f, 0f);
@@ -1362,23 +1362,23 @@ public class GameLogic : MonoBehaviour
         while (!IsWin)
         {
             IsMoving = true;
-            GameObject ObjectA = GameObject.Find("_ABlocks/A" + (tempPos + 1).ToString().PadLeft(2, '0'));
+            GameObject ObjectA = GameObject.Find("_ABlocks/A" + (demoSlot + 1).ToString().PadLeft(2, '0'));
             // Skips a slot that already holds a letter, for example one that was revealed.
             if (ObjectA.GetComponent<Renderer>().material.mainTexture.name != EmptyTexture.name)
             {
-                tempPos += 1;
+                demoSlot += 1;
             }
 
 
-            if (tempPos < answerArray.Length && ObjectA.GetComponent<Renderer>().material.mainTexture.name == EmptyTexture.name)
+            if (demoSlot < answerArray.Length && ObjectA.GetComponent<Renderer>().material.mainTexture.name == EmptyTexture.name)
             {
 
                 // Places the grey version of the letter, so the demo letter looks different from
                 // one the player placed.
-                selectedAlphabet = Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet_GREY/" + GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.GetTexture("_MainTex").name) as Texture;
+                selectedAlphabet = Resources.Load("_Models/UI/GamePlay/Textures/AnswerAlphabet_GREY/" + GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.GetTexture("_MainTex").name) as Texture;
 
-                initialPosition[0] = GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')).transform.position;
-                initialScale[0] = GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')).transform.localScale;
+                initialPosition[0] = GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')).transform.position;
+                initialScale[0] = GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')).transform.localScale;
 
                 targetPosition[0] = ObjectA.transform.position;
                 targetScale[0] = ObjectA.transform.localScale;
@@ -1386,19 +1386,19 @@ public class GameLogic : MonoBehaviour
                 iTween.MoveTo(Hand, iTween.Hash("name", "movetoAnswer", "x", initialPosition[0].x, "y", initialPosition[0].y - 0.75f, "time", 0.2f));
                 yield return new WaitForSeconds(0.2f);
                 NotificationCentre.PostNotification(new Notification(this, "AudioPlaySFX", 3));
-                iTween.MoveTo(GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')), iTween.Hash("name", "movetoAnswer", "x", targetPosition[0].x, "y", targetPosition[0].y, "time", 0.1f));
-                iTween.ScaleTo(GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')), iTween.Hash("name", "movetoAnswer", "scale", targetScale[0], "time", 0.1f));
+                iTween.MoveTo(GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')), iTween.Hash("name", "movetoAnswer", "x", targetPosition[0].x, "y", targetPosition[0].y, "time", 0.1f));
+                iTween.ScaleTo(GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')), iTween.Hash("name", "movetoAnswer", "scale", targetScale[0], "time", 0.1f));
                 yield return new WaitForSeconds(0.15f);
 
-                GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.SetTexture("_MainTex", EmptyTexture);
+                GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.SetTexture("_MainTex", EmptyTexture);
 
-                GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')).transform.position = initialPosition[0];
-                GameObject.Find("T" + (tempPos + 1).ToString().PadLeft(2, '0')).transform.localScale = initialScale[0];
+                GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')).transform.position = initialPosition[0];
+                GameObject.Find("T" + (demoSlot + 1).ToString().PadLeft(2, '0')).transform.localScale = initialScale[0];
 
                 ObjectA.GetComponent<Renderer>().material.SetTexture("_MainTex", selectedAlphabet);
                 selectedAlphabet = EmptyTexture;
 
-                tempPos += 1;
+                demoSlot += 1;
                 TextPos++;
 
                 // Started without waiting for it. CheckWin compares TextPos with the word length,
