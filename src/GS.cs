@@ -342,7 +342,7 @@ public class GS : MonoBehaviour
         if (PlayerSelection.ApplicationVersion < APPLICATION_VERSION)
             UpdateVersion();
         Prime31.PlayGameServices.submitScore(LeaderBoardIdGP, PlayerSelection.HighScore);
-        if ((DateTime.Now - PlayerSelection.LastServerUpdateDate).Days >= NO_OF_ANSWER_BOX)
+        if ((DateTime.Now - PlayerSelection.LastServerUpdateDate).Days >= 10)
         {
             StartCoroutine(ReadFromURL());
             if (GameEngine.IsInternetConnection())
@@ -390,7 +390,7 @@ public class GS : MonoBehaviour
         TempPuzzleDataRandom = newTempPuzzleDataRandom;
         TempPuzzleDataSpecial = newTempPuzzleDataSpeacial;
 
-        for (int packIndex = 8; packIndex < newPuzzleDataRandom.Length; packIndex++)
+        for (int packIndex = NO_OF_PACKS; packIndex < newPuzzleDataRandom.Length; packIndex++)
         {
             if (Boolean.Parse(PlayerSelection.EveryPackInfo[packIndex].Split(',')[1]))
             {
@@ -414,9 +414,9 @@ public class GS : MonoBehaviour
     {
         UnityEngine.Debug.Log("Starting Thread--------------------------------------------->");
         //Making new thread
-        Thread mid = new Thread(new ThreadStart(GS.DownloadPackData));
+        Thread downloadThread = new Thread(new ThreadStart(GS.DownloadPackData));
         //start thread
-        mid.Start();
+        downloadThread.Start();
     }
 
     IEnumerator ReadFromURL()
@@ -511,10 +511,10 @@ public class GS : MonoBehaviour
         downloadData = e.ProgressPercentage;
 
         //calculate download speed.
-        double tempDownLoadSpeed1 = e.BytesReceived / 1024d / sw.Elapsed.TotalSeconds;
-        string tempDownLoadSpeed2 = tempDownLoadSpeed1 < 1024 ? "{0} kb/s" : "{0} mb/s";
-        var tempDownLoadSpeed3 = tempDownLoadSpeed1 < 1024 ? tempDownLoadSpeed1 : tempDownLoadSpeed1 / 1024;
-        DownLoadSpeed = string.Format(tempDownLoadSpeed2, tempDownLoadSpeed3.ToString("0.00"));
+        double kbPerSecond = e.BytesReceived / 1024d / sw.Elapsed.TotalSeconds;
+        string speedFormat = kbPerSecond < 1024 ? "{0} kb/s" : "{0} mb/s";
+        var shownSpeed = kbPerSecond < 1024 ? kbPerSecond : kbPerSecond / 1024;
+        DownLoadSpeed = string.Format(speedFormat, shownSpeed.ToString("0.00"));
     }
 
     //finished upload
@@ -631,7 +631,7 @@ public class GS : MonoBehaviour
         {
             if (PlayerSelection.PlayedPackLevels[i].Count > 1)
             {
-                PlayerSelection.HighScore += (PlayerSelection.PlayedPackLevels[i].Count - 1) * NO_OF_ANSWER_BOX;
+                PlayerSelection.HighScore += (PlayerSelection.PlayedPackLevels[i].Count - 1) * 10;
                 for (int x = 0; x < PlayerSelection.PlayedPackLevels[i].Count - 1; x++)
                 {
                     for (int y = 0; y < TempPuzzleDataRandom[i].Count; y++)
@@ -1415,14 +1415,14 @@ public class GS : MonoBehaviour
             puzzle.WordList.Add(imgData);
         }
 
-        string gei = string.Empty;
+        string gridText = string.Empty;
         for (int i = 0; i < 8; i++)
         {
             for (int j = 0; j < 8; j++)
             {
-                gei = gei + puzzle.PuzzleAnswer[i][j].ToString() + " ";
+                gridText = gridText + puzzle.PuzzleAnswer[i][j] + " ";
             }
-            gei += "\n";
+            gridText += "\n";
         }
     }
 

@@ -102,28 +102,28 @@ namespace IxlaVel.Gaming.CrossWord
 			IsSecondWordHelp = false;
 			// Null means no level is in progress.
 			CurrentUnanswerdLevel = null;
-			CurrentUnansweredPackLevel = new PuzzleData[8];
+			CurrentUnansweredPackLevel = new PuzzleData[GS.NO_OF_PACKS];
 			isWordFilled = false;
 			isSharingCall = false;
 			IsFreeGameDownloaded = false;
 			isRevealCrossWord = false;
-			isRevealPackCrossWord = new bool[8];
+			isRevealPackCrossWord = new bool[GS.NO_OF_PACKS];
 			DownloadWTW5 = false;
 			DownloadWTW2n3 = false;
 			DownloadWTW4 = false;
 			tempLevel = 0;
-			tempPackLevel = new int[8];
+			tempPackLevel = new int[GS.NO_OF_PACKS];
 			PlayedLevels = new List<PuzzleData>();
 			// One separate list per pack; sharing a single list would merge their histories.
 			PlayedPackLevels = new List<PuzzleData>[] { 
 		new List<PuzzleData>(),new List<PuzzleData>(),new List<PuzzleData>(),new List<PuzzleData>(),new List<PuzzleData>(),new List<PuzzleData>(),new List<PuzzleData>(),new List<PuzzleData>()};
-			IsPackCompleted = new bool[8];
+			IsPackCompleted = new bool[GS.NO_OF_PACKS];
 			NoOfOldPacks = 0;
-			isAnyPacksAdded = new bool[8];
+			isAnyPacksAdded = new bool[GS.NO_OF_PACKS];
 			isPurchagedFoodPack = false;
 			isPurchagedCelebPack = false;
 			isPurchagedSportsPack = false;
-			NoOfPacks = 8;
+			NoOfPacks = GS.NO_OF_PACKS;
 			BestSellerUrl = "http://bestseller.example/app";
 			BestSellerIconUrl = "http://bestseller.example/icon";
 			BestSellerIconFilePath = string.Empty;
