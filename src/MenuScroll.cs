@@ -271,14 +271,13 @@ public class MenuScroll : MonoBehaviour
 
 
 			GameObject temppack = Instantiate(PackPrefab) as GameObject;
-			Button temp = temppack.GetComponentInChildren<Button>();
+			Button packButton = temppack.GetComponentInChildren<Button>();
 			// The click data is the first comma field of the pack info; the second field is parsed
 			// as a bool for whether the pack is downloaded.
-			temp.Click[0].EventData.Data = GS.PlayerSelection.EveryPackInfo[i].ToString().Split(',')[0].ToString();
-			temp.camMain = GameObject.FindGameObjectWithTag("ScrollCam").GetComponent<Camera>();
+			packButton.Click[0].EventData.Data = GS.PlayerSelection.EveryPackInfo[i].Split(',')[0];
+			packButton.camMain = GameObject.FindGameObjectWithTag("ScrollCam").GetComponent<Camera>();
 			temppack.transform.parent = transform;
-			string name = "Pack" + (i + 1);
-			temppack.name = name;
+			temppack.name = "Pack" + (i + 1);
 
 			if (tempLocation % 2 == 0)
 			{
@@ -333,8 +332,8 @@ public class MenuScroll : MonoBehaviour
 		{
 			GameObject comppack = Instantiate(CompletedPackPrefab) as GameObject;
 			comppack.transform.parent = transform;
-			Button temp1 = comppack.GetComponentInChildren<Button>();
-			temp1.camMain = GameObject.FindGameObjectWithTag("ScrollCam").GetComponent<Camera>();
+			Button completedButton = comppack.GetComponentInChildren<Button>();
+			completedButton.camMain = GameObject.FindGameObjectWithTag("ScrollCam").GetComponent<Camera>();
 			float x = 0;
 			float y = 0;
 
@@ -367,8 +366,7 @@ public class MenuScroll : MonoBehaviour
 
 		if (tempLocation > 0)
 		{
-			float temp = tempLocation * (5.5f);
-			MaxPos += temp;
+			MaxPos += tempLocation * 5.5f;
 		}
 		else if (tempLocation < 0)
 		{
@@ -427,8 +425,7 @@ public class MenuScroll : MonoBehaviour
 		if (id > 0)
 		{
 			MaxPos = 5.39f;
-			float temp = id * (5.5f);
-			MaxPos += temp;
+			MaxPos += id * 5.5f;
 		}
 		else if (id < 0)
 		{

@@ -29,8 +29,7 @@ namespace IxlaVel.Gaming.CrossWord
     /// </summary>
     private string randRevealLetter;
     /// <summary>
-    /// Number of option tiles, T01..T13; RemoveLetter's loop also hard-codes 13, so both must
-    /// change together.
+    /// Number of option tiles, T01..T13.
     /// </summary>
     private int noOfOptionTile;
     /// <summary>
@@ -68,7 +67,7 @@ namespace IxlaVel.Gaming.CrossWord
     {
         // Set before StartNewGame runs, so a null RemovedLatersNoArray is allocated with one slot
         // per option tile.
-        noOfOptionTile = 13;
+        noOfOptionTile = GS.NO_OF_OPTION_BOX;
         StartNewGame();
     }
 
@@ -134,7 +133,7 @@ namespace IxlaVel.Gaming.CrossWord
         {
             // Slot p-1 holds p once answer letter p is revealed; this fixed size caps answers at
             // 10 letters.
-            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile = GS.RevealedTile = new int[10];
+            DetectionAndSwipe.currentPuzzle.WordList[DetectionAndSwipe.currentWordIndex[GS.packNum]].RevealedTile = GS.RevealedTile = new int[GS.NO_OF_ANSWER_BOX];
         }
 
 
@@ -220,7 +219,7 @@ namespace IxlaVel.Gaming.CrossWord
             randRemoveNo++;
 
             // Reached only once per tile number because the loop stops at 13.
-            if (randRemoveNo <= 13)
+            if (randRemoveNo <= GS.NO_OF_OPTION_BOX)
             {
                 bool isAlreadyRemoved = false;
                 foreach (int i in GS.RemovedLatersNoArray)
@@ -282,7 +281,7 @@ namespace IxlaVel.Gaming.CrossWord
                 NotificationCentre.PostNotification(new Notification(this, "PopupOut", new ButtonEventArgs(this, "Helpers", gameObject)));
             }
         }
-        while (randRemoveNo < 13);
+        while (randRemoveNo < GS.NO_OF_OPTION_BOX);
 
         DetectionAndSwipe.isHelperActive = false;
 
@@ -470,15 +469,15 @@ namespace IxlaVel.Gaming.CrossWord
         }
         else
         {
-            int temp = 1;
+            int letterPosition = 1;
             // Sequential reveal stops early at the first answer slot already showing its correct
             // letter.
-            while (temp < lettersToReval + 1
-                && GameObject.Find("_ABlocks/A" + temp.ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.mainTexture.name.ToUpper()
-                   != curGL.ImageAnswer.ToCharArray()[temp - 1].ToString().ToUpper())
+            while (letterPosition < lettersToReval + 1
+                && GameObject.Find("_ABlocks/A" + letterPosition.ToString().PadLeft(2, '0')).GetComponent<Renderer>().material.mainTexture.name.ToUpper()
+                   != curGL.ImageAnswer.ToCharArray()[letterPosition - 1].ToString().ToUpper())
             {
-                yield return StartCoroutine(RevealSpecificLetter(temp));
-                temp++;
+                yield return StartCoroutine(RevealSpecificLetter(letterPosition));
+                letterPosition++;
             }
         }
 

@@ -173,16 +173,16 @@ namespace IxlaVel.Gaming.CrossWord
 				// so the count must stay below 100.
 				for (int o = 0; o<13; o = (o+1))
 				{
-					GameObject obj10 =  GameObject.Find("ABlocks/_A"+(o+1).ToString().PadLeft(2,'0'));
-					GameObject obj11 =  GameObject.Find("ABack/_AB"+(o+1).ToString().PadLeft(2,'0'));
+					GameObject answerBlock =  GameObject.Find("ABlocks/_A"+(o+1).ToString().PadLeft(2,'0'));
+					GameObject answerBack =  GameObject.Find("ABack/_AB"+(o+1).ToString().PadLeft(2,'0'));
 					
 					// GameObject.Find returns null for a missing block, which would throw here.
-					obj10.GetComponent<Renderer>().material.SetTexture("_MainTex",EmptyTexture);
+					answerBlock.GetComponent<Renderer>().material.SetTexture("_MainTex",EmptyTexture);
 					
-					obj10.transform.localEulerAngles = new Vector3(0,90,0);
+					answerBlock.transform.localEulerAngles = new Vector3(0,90,0);
 					
-					obj11.GetComponent<Renderer>().material.SetTexture("_MainTex",EmptyTexture);
-					obj11.transform.localEulerAngles = new Vector3(0,90,0);
+					answerBack.GetComponent<Renderer>().material.SetTexture("_MainTex",EmptyTexture);
+					answerBack.transform.localEulerAngles = new Vector3(0,90,0);
 				}
 				TMScore.gameObject.SetActive(false);
 				Header.SetActiveRecursively(false);

@@ -200,8 +200,7 @@ namespace IxlaVel.Gaming.CrossWord
 		
 		System.TimeSpan CheckDateTime()
 		{
-			System.DateTime currentDateTime = System.DateTime.Now;
-			return currentDateTime - lastTimePlayed;
+			return System.DateTime.Now - lastTimePlayed;
 		}
 		
 		private void WatchVideoAd()
@@ -234,9 +233,9 @@ namespace IxlaVel.Gaming.CrossWord
 			
 		}
 		
-		public void OnVideoFinished(bool isAvailable)
+		public void OnVideoFinished(bool adWasShown)
 		{
-			if(!isAvailable)
+			if(!adWasShown)
 				return;
 			PlayerPrefs.SetInt("adcount",PlayerPrefs.GetInt("adcount") + 1);
 			if(PlayerPrefs.GetInt("adcount") == 3)
@@ -259,11 +258,11 @@ namespace IxlaVel.Gaming.CrossWord
 					string textdata = www.text.Replace ("{", string.Empty);
 					textdata = textdata.Replace ("}", string.Empty);
 					
-					String[] textdata1;
-					textdata1 = textdata.Split (',');
+					String[] keyValuePairs;
+					keyValuePairs = textdata.Split (',');
 					
 					Dictionary <string, string> data = new Dictionary<string, string> ();
-					foreach (string s in textdata1) {
+					foreach (string s in keyValuePairs) {
 						data.Add (s.Split (':') [0], s.Split (':') [1]);
 					}
 					
@@ -293,8 +292,7 @@ namespace IxlaVel.Gaming.CrossWord
 									System.IO.File.Delete (GS.PlayerSelection.BestSellerIconFilePath + "BestSellerIcon.jpg");
 								}
 								
-								byte[] fileBytes = www2.bytes;
-								File.WriteFile (File.DataPath () + "BestSeller/", "BestSellerIcon.jpg", fileBytes);
+								File.WriteFile (File.DataPath () + "BestSeller/", "BestSellerIcon.jpg", www2.bytes);
 								GS.PlayerSelection.BestSellerIconFilePath = File.DataPath () + "BestSeller/";
 								GameObject.Find ("Icon_BestSeller").GetComponent<Renderer> ().material.mainTexture = Image.LoadTextrure (GS.PlayerSelection.BestSellerIconFilePath,
 																														"BestSellerIcon.jpg");
