@@ -250,6 +250,7 @@ namespace UnityEngine
     /// </summary>
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }

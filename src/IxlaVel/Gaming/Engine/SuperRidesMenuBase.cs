@@ -294,9 +294,9 @@ namespace IxlaVel.Gaming.Engine
 			
 			//get Dist_ScreenAuflösung -> Dist_Circle_Radius
 			dist = Mathf.Abs(Mathf.Sqrt(Mathf.Pow(tempTDist.x,2) + Mathf.Pow(tempTDist.y,2)));		
-			// Arc length over radius gives radians, and 57.29578 turns them into degrees. Example:
+			// Arc length over radius gives radians, and Mathf.Rad2Deg turns them into degrees. Example:
 			// a 200 px high rect has a 100 px radius, so a 50 px drag is 0.5 rad, about 28.6°.
-			dist = (dist / (rectOfCircle.height/2f) * 57.29578f);
+			dist = (dist / (rectOfCircle.height/2f) * Mathf.Rad2Deg);
 
 			rotationDirection = GetABSDirection(tempTDist);			
 			dist *= rotationDirection;
