@@ -118,7 +118,7 @@ namespace Example
             groupAnswer.transform.localScale = new Vector3(2.2f, 2.2f, 1);
             GameObject aBlocks = Build.Node("_ABlocks", groupAnswer.transform, 0, 0);
             GameObject aBack = Build.Node("_ABack", groupAnswer.transform, 0, 0);
-            for (int i = 1; i <= 10; i++)
+            for (int i = 1; i <= GS.NO_OF_ANSWER_BOX; i++)
             {
                 float x = -1.54f - (i - 1) * 0.73f;
                 GameObject slot = Build.Quad("A" + i.ToString("00"), aBlocks.transform, x, 0, 0.65f, 0.65f);
@@ -134,7 +134,7 @@ namespace Example
             GameObject tGroup = Build.Node("_TGroup", null, 100, -7);
             tGroup.transform.localScale = new Vector3(1.9f, 1.9f, 1);
             GameObject tBlocks = Build.Node("_TBlocks", tGroup.transform, 0, 0);
-            for (int i = 1; i <= 13; i++)
+            for (int i = 1; i <= GS.NO_OF_OPTION_BOX; i++)
             {
                 int column = i <= 7 ? i - 1 : i - 8;
                 GameObject tile = Build.Quad("T" + i.ToString("00"), tBlocks.transform, 2.4f - 0.8f * column, i <= 7 ? 0 : -0.9f, 0.7f, 0.7f);
